@@ -11,7 +11,6 @@ using NLog;
 using Dratara.Infrastructure.Data.Import;
 using Dratara.Infrastructure.Utils.Extensions;
 using Dratara.Rcp.Domain.ImportAndExport;
-using Dratara.Rcp.Domain.Repositories;
 using Dratara.Rcp.Infrastructure.Data.Import.PRMaster;
 
 using Dratara.Rcp.Domain.Entities;

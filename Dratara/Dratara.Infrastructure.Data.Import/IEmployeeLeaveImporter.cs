@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Dratara.Rcp.Domain.ImportAndExport;
+
+namespace Dratara.Infrastructure.Data.Import
+{
+    public interface IEmployeeLeaveImporter
+    {
+        IList<EmployeeLeavesData> GetEmployeeLeavesData();
+    }
+}

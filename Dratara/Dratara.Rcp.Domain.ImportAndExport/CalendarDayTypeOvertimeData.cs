@@ -1,0 +1,20 @@
+using System;
+
+namespace Dratara.Rcp.Domain.ImportAndExport
+{
+    /// <summary>
+    /// An overtime window of a day definition.
+    /// </summary>
+    public class CalendarDayTypeOvertimeData
+    {
+        public string AttendanceTypeCode { get; set; }
+
+        public string AttendanceTypeName { get; set; }
+
+        public DateTime BeginPeriod { get; set; }
+
+        public DateTime EndPeriod { get; set; }
+
+        public string DayDefinitionName { get; set; }
+    }
+}

@@ -1,0 +1,24 @@
+namespace Dratara.Rcp.Domain.ImportAndExport
+{
+    /// <summary>
+    /// An overtime attendance type, started by an event type.
+    /// </summary>
+    public class OvertimeTypeData
+    {
+        public string Code { get; set; }
+
+        public int ColorCode { get; set; }
+
+        public string Comment1 { get; set; }
+
+        public string Comment2 { get; set; }
+
+        public string Name { get; set; }
+
+        public string StartEventTypeName { get; set; }
+
+        public bool Predefined { get; set; }
+
+        public bool ToWorkTime { get; set; }
+    }
+}
