@@ -46,9 +46,9 @@ namespace Dratara.Rcp.Infrastructure.Data.Import.RcpMaster2
                             var employeeRcpId = eventLogReader["EmplRCPID"].ToString();
                             var terminalName = eventLogReader["ControlPointsName"].ToString();
                             var terminalRcpId = eventLogReader["ControlPointTAID"].ToString();
-                            // An event with no matching event type has a null EventCode, and
-                            // Int16.Parse throws on it.
-                            var eventCode = Int16.Parse(eventLogReader["EventCode"].ToString());
+                            // An event with no matching event type has a null EventCode and gets
+                            // code -1.
+                            var eventCode = eventLogReader["EventCode"] is DBNull ? -1 : Int16.Parse(eventLogReader["EventCode"].ToString());
 
                             var eventLogDataItem = new EventLogEntryData
                                                        {
