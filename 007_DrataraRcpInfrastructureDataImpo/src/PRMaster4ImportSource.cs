@@ -414,7 +414,7 @@ namespace Dratara.Rcp.Infrastructure.Data.Import.PRMaster4
                     {
                         EmployeeTAID = UserID,
                         FactorTypeID = 1,
-                        CardNumber = DecryptPin(Code)
+                        CardNumber = ValidCode
                     };
                 }
             }
