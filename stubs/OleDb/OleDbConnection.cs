@@ -1,7 +1,8 @@
 // Stand-in for System.Data.OleDb.OleDbConnection (the Jet/Access OLE DB provider, which Mono does
 // not implement). It opens the file named by "Data Source" as a SQLite database through
 // Microsoft.Data.Sqlite; "Jet OLEDB:Database Password", when not empty, is handed on as the SQLite
-// password. Compiled into the importers' assembly, so it takes the place of System.Data's type there.
+// password (an encrypting SQLite build uses it, the system's plain SQLite ignores it). Compiled into
+// the importers' assembly, so it takes the place of System.Data's type there.
 using System;
 using System.Data;
 using System.Data.Common;
