@@ -106,10 +106,9 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
 
 
         /// <summary>
-        /// Returns text for a C# expression, not the value. Milliseconds are dropped, and T is
-        /// never used.
+        /// Returns text for a C# expression, not the value. Milliseconds are dropped.
         /// </summary>
-        public static string ToCSharpCode<T>(this DateTime taObject)
+        public static string ToCSharpCode(this DateTime taObject)
         {
             string result = "";
             // MinValue and MaxValue get their symbolic names so the output stays readable.
@@ -132,7 +131,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
         /// Only Hours, Minutes and Seconds are written, so Days and milliseconds are lost:
         /// 1.02:03:04 becomes new TimeSpan(2,3,4).
         /// </summary>
-        public static string ToCSharpCode<T>(this TimeSpan taObject)
+        public static string ToCSharpCode(this TimeSpan taObject)
         {
             string result = "";
 

@@ -37,8 +37,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
             var result = String.Format("new TaAttendanceInterval {{AttType=TaIntervalType.{0}, " +
                 "BeginInterval = {1}, EndInterval={2}, AttendanceType={3}, Trim={4} }}",
                 AttType,
-                BoExtensions.ToCSharpCode<DateTime>(BeginInterval),
-                BoExtensions.ToCSharpCode<DateTime>(EndInterval),
+                BoExtensions.ToCSharpCode(BeginInterval),
+                BoExtensions.ToCSharpCode(EndInterval),
                 (AttendanceType==null?"null":AttendanceType.DumpToCode()),
                 Trim.ToString().ToLower());
 

@@ -45,7 +45,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
             // ErrorCode is not written, so a rebuilt object gets the enum's default value.
             var result = String.Format(@"new TaConstraint{{AttendancePeriod={0}, TimeValue ={1},ActualValue={2}, Trim={3} }}",
                                                                 AttendancePeriod.DumpToCode(),
-                                                                BoExtensions.ToCSharpCode<TimeSpan>(TimeValue),
+                                                                BoExtensions.ToCSharpCode(TimeValue),
                                                                 actValueS,
                                                                 Trim.ToString().ToLower());
             return result;

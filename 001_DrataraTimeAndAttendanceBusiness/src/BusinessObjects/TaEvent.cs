@@ -119,7 +119,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
             // EventController and TaType must be non-null.
             string result = string.Format(@"new TaEvent {{EventID={0}, AnEmployee = _employee, EventController={4}, EventDate={1}, IsDeleted={2}, TaType={3}}}",
                                     this.EventID,
-                                    BoExtensions.ToCSharpCode<DateTime>(this.EventDate),
+                                    BoExtensions.ToCSharpCode(this.EventDate),
                                     this.IsDeleted.ToString().ToLower(),
                                     this.TaType.DumpToCode(),this.EventController.DumpToCode());
 

@@ -24,7 +24,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
             string result = String.Format(@"new TaHoliday {{HolidayName={0}{1}{0}, HolidayDate={2}}}",
                                                                 '"',
                                                                 this.HolidayName,
-                                                                BoExtensions.ToCSharpCode<DateTime>(this.HolidayDate));
+                                                                BoExtensions.ToCSharpCode(this.HolidayDate));
             return result;
         }
 

@@ -11,7 +11,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
     /// EventCode. Most of them return false for null, but IsPayable, IsOutsideWorkAttendanceType
     /// and IsWorkOrOvertime throw on null.
     /// </summary>
-    public class AttendancePeriodHelper
+    public static class AttendancePeriodHelper
     {
         /// <summary dateConverted="2011-05-18">
         /// Wypełnia pole na postawie typu okresu obecności: ID (w tym przypadku przemieszczenie)
@@ -46,7 +46,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
         /// </summary>
         /// <param name="attype"></param>
         /// <see cref="WorkPeriodCalculationEngine2.FillRejims"/>
-        public static bool IsDutyExitWithClose(TaAttendancePeriod attype)
+        public static bool IsDutyExitWithClose(this TaAttendancePeriod attype)
         {
             return (attype != null && attype.PredefinedCode == "WSZ");
         }
@@ -66,7 +66,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
         /// </summary>
         /// <param name="attype"></param>
         /// <see cref="WorkPeriodCalculationEngine2.FillRejims"/>
-        public static bool IsDismissal(TaAttendancePeriod attype)
+        public static bool IsDismissal(this TaAttendancePeriod attype)
         {
             return (attype != null && attype.PredefinedCode == "ZP");
         }
@@ -76,7 +76,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
         /// </summary>
         /// <param name="attype"></param>
         /// <returns></returns>
-        public static bool IsPayable(TaAttendancePeriod attype)
+        public static bool IsPayable(this TaAttendancePeriod attype)
         {
             // Gives the same answer as IsIncludedToWorkTime but without the null guard, so a null
             // argument throws.
@@ -88,12 +88,12 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
         /// </summary>
         /// <param name="attype"></param>
         /// <see cref="WorkPeriodCalculationEngine2.FillRejims"/>
-        public static bool IsUnexcusedAbsence(TaAttendancePeriod attype)
+        public static bool IsUnexcusedAbsence(this TaAttendancePeriod attype)
         {
             return (attype != null && attype.PredefinedCode == "NN");
         }
 
-        public static bool IsIncludedToWorkTime(TaAttendancePeriod attype)
+        public static bool IsIncludedToWorkTime(this TaAttendancePeriod attype)
         {
             return (attype != null && attype.ToWorkTime);
         }
@@ -273,7 +273,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             }
         }
 
-        internal static bool IsOnDemandExit(TaAttendancePeriod attype)
+        internal static bool IsOnDemandExit(this TaAttendancePeriod attype)
         {
             return (attype != null && (attype.PredefinedCode == "ODL"));
         }

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.Linq;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
-using Dratara.TimeAndAttendance.BusinessLogic.Misc;
 using NLog;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
@@ -41,7 +40,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             BeginDownExcl,
             EndUp,
             EndDown,
-            EndDownExcl
+            EndDownExcl,
+            EqualToLast
         } ;
 
         public Dictionary<TaWorkDay, List<TaAttendancePeriodItem>> CalculateWorkResults(TaWorkPeriod wrkPeriod)

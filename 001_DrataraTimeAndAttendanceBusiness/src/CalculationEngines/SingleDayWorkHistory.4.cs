@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using NLog;
-using Dratara.TimeAndAttendance.BusinessLogic.Access;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.DAO;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
 {

@@ -5,17 +5,10 @@ using System.Collections.Generic;
 using System.Linq;
 using NLog;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects.Base;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.HolidayAndSundays;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.HolidayAndSundays.Calculators;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Overtimes;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Overtimes.FloatOvertime;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.RestPeriods;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Shifts;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.SmallFactorCalculators.LateAndEarly;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.SmallFactorCalculators.SecondsTrimmer;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkPeriods;
-using Dratara.TimeAndAttendance.Util.Validations;
 
 #endregion
 

@@ -378,14 +378,14 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                 {
                     if (!holiday)
                     {
-                        if (WorkDayDefinitionDescriptor.WorkDayDef.WorkingTimeType == TaAttendanceType.Fixed &&
+                        if (WorkDayDefinitionDescriptor.WorkDayDef.WorkingTimeType == TaWorkingTimeType.Fixed &&
                             WorkDayDefinitionDescriptor.WorkDayDef.LaterExitTime == DateTime.MinValue)
                         {
                             // A fixed schedule with no later exit time set uses the planned day
                             // end as the latest exit.
                             latestExitTime = plannedDayEndTime;
                         }
-                        else if (WorkDayDefinitionDescriptor.WorkDayDef.WorkingTimeType == TaAttendanceType.Fixed &&
+                        else if (WorkDayDefinitionDescriptor.WorkDayDef.WorkingTimeType == TaWorkingTimeType.Fixed &&
                             WorkDayDefinitionDescriptor.WorkDayDef.LaterExitTime > DateTime.MinValue)
                         {
                             latestExitTime = WorkDayDefinitionDescriptor.WorkDayDef.LaterExitTime;

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.SmallFactorCalculators.NightInetervals;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.SmallFactorCalculators.SecondsTrimmer;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCalculators;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.OvertimeOperations;
-using Dratara.TimeAndAttendance.BusinessLogic.Helpers.AttendanceDataAccessHelpers;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
 {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
-using RmDrataraTaCalculationEngine = Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.SmallFactorCalculators.RoundingCalculator.RmDrataraTaCalculationEngine;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.SmallFactorCalculators.RoundingCalculator;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
 {

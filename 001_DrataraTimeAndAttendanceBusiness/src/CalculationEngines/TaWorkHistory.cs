@@ -920,9 +920,9 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                 _singleDay.WorkDayDefinitionDescriptor = singleDay.Key;
                 _taWorkDayHelper.TaWorkDay = singleDay.Key;
 
-                // Late-arrival warnings apply only to Normal working time on days other than days
+                // Late-arrival warnings apply only to Fixed working time on days other than days
                 // off.
-                if (_singleDay.WorkDayDefinitionDescriptor.WorkDayDef.WorkingTimeType == TaWorkingTimeType.Normal
+                if (_singleDay.WorkDayDefinitionDescriptor.WorkDayDef.WorkingTimeType == TaWorkingTimeType.Fixed
                     && _singleDay.WorkDayDefinitionDescriptor.WorkDayDef.WorkDayType != TaWorkDayType.DayOff)
                 {
                     _singleDay.InsertDelayWarning();
@@ -1327,12 +1327,12 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
         }
 
         /// <summary>
-        /// Only Default days add their norm to the calendar time. The worked figures come from the
+        /// Only WorkDay days add their norm to the calendar time. The worked figures come from the
         /// day's DaySums.
         /// </summary>
         private void AddWorkdaySumsToGlobalSum(TaWorkDay workDay, TaSumResultRecord sum)
         {
-            if (workDay.WorkDayDef.WorkDayType == TaWorkDayType.Default)
+            if (workDay.WorkDayDef.WorkDayType == TaWorkDayType.WorkDay)
             {
                 sum.CalendarTimePeriod += workDay.WorkDayDef.WorkHoursNorm;
             }
@@ -1401,8 +1401,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                 var noworktime = workDay.Absence.AttendanceType.IsIncludedToWorkTime();
             }
 
-            // Calendar time grows only on Default days, matching AddWorkdaySumsToGlobalSum.
-            if (workDay.WorkDayDef.WorkDayType == TaWorkDayType.Default)
+            // Calendar time grows only on WorkDay days, matching AddWorkdaySumsToGlobalSum.
+            if (workDay.WorkDayDef.WorkDayType == TaWorkDayType.WorkDay)
             {
                 sum.CalendarTimePeriod += workDay.WorkDayDef.WorkHoursNorm;
             }
@@ -2404,7 +2404,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
         }
 
         /// <summary>
-        /// Default days list any standard error. Other days are listed only when a missing entry or
+        /// WorkDay days list any standard error. Other days are listed only when a missing entry or
         /// exit is recorded without the combined entry-and-exit error.
         /// </summary>
         public IList<DateTime> GetErrorDates()
@@ -2418,7 +2418,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             {
                 if (day.ListStandardErrors != null && day.ListStandardErrors.Any())
                 {
-                    if (day.WorkDayDef.WorkDayType == TaWorkDayType.Default)
+                    if (day.WorkDayDef.WorkDayType == TaWorkDayType.WorkDay)
                     {
                         warningDates.Add(day.StartDateTime.Date);
                     }

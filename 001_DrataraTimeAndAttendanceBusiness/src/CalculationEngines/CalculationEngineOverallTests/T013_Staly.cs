@@ -4,9 +4,6 @@ using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
 using NUnit.Framework;
 using Dratara.TimeAndAttendance.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.Calculators;
-using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects.ComplementaryObjects;
-using Dratara.TimeAndAttendance.Kernel;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.CalculationEngineOverallTests
 {

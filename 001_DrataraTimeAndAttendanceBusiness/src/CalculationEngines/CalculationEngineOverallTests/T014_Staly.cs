@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.QueryObjects;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
-using Dratara.TimeAndAttendance.BusinessLogic.QueryObjects.QueryBuilders.RepositoryQueryBuilders;
 using Dratara.TimeAndAttendance.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.QueryObjects.QueryBuilders;
 using NUnit.Framework;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.CalculationEngineOverallTests

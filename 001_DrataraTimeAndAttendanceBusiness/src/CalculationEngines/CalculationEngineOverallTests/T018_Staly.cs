@@ -5,7 +5,6 @@ using Dratara.TimeAndAttendance.BusinessLogic;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
 using NUnit.Framework;
 using Dratara.TimeAndAttendance.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogicEngine.WorkHistoryOperation;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.CalculationEngineOverallTests
 {

@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
-using Dratara.TimeAndAttendance.BusinessLogic.BusinessManagers.BusinessData;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogicEngine.CalculationEngines;
 using Dratara.TimeAndAttendance.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessObjectsEngine.BusinessData.DbInterface ;
 using NUnit.Framework;
-using Dratara.TimeAndAttendance.BusinessLogic.Enums;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.CalculationEngineOverallTests
 {

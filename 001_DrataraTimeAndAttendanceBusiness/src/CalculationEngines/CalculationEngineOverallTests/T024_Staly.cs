@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 using Dratara.TimeAndAttendance.BusinessObjects;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
-using Dratara.TimeAndAttendance.Common;
 
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.CalculationEngineOverallTests

@@ -4,8 +4,6 @@ using NUnit.Framework;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
 using Dratara.TimeAndAttendance.BusinessObjects;
-using Dratara.TimeAndAttendance.DataProviders.Repositories;
-using Dratara.TimeAndAttendance.WebServiceContracts.DataTransferObjects;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.CalculationEngineOverallTests
 {

@@ -9,7 +9,6 @@ using Dratara.TimeAndAttendance.BusinessObjects;
 
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 
-using Dratara.TimeAndAttendance.BusinessLogic.Providers;
 
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using NUnit.Framework;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.Utils;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
 using Dratara.TimeAndAttendance.BusinessObjects;
 

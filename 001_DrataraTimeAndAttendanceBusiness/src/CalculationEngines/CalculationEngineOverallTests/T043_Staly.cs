@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects.LeaveManagementModel;
-using Dratara.TimeAndAttendance.BusinessLogic.ManagementService;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
 using Dratara.TimeAndAttendance.BusinessObjects;
-using Dratara.TimeAndAttendance.Common.BusinessObjects;
 using NUnit.Framework;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.CalculationEngineOverallTests

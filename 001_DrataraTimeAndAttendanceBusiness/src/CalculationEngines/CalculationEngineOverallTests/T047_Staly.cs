@@ -7,7 +7,6 @@ using NLog;
 using NUnit;
 using NUnit.Framework;
 
-using Dratara.TimeAndAttendance.BusinessLogic.DayCalculationClasses;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 
 using BusinessLogicEngine = Dratara.TimeAndAttendance.BusinessLogicEngine;
@@ -195,7 +194,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Calculation
                 TimeForExit = 0,
                 LaterExitTime = DateTime.MinValue,
                 EarlierEntryTime = DateTime.MinValue,
-                OvertimeCalcType = OvertimeCalcType.OvertimeOutOfScheduleShifts,
+                OvertimeCalcType = TaOvertimeCalcType.OvertimeOutOfScheduleShifts,
                 WorkHoursNorm = new TimeSpan(9, 0, 0),
                 NightTimeBegin = new DateTime(2000, 1, 1, 22, 0, 0),
                 NightTimeEnd = new DateTime(2000, 1, 1, 6, 0, 0),

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using NUnit.Framework;
-using Dratara.TimeAndAttendance.Common.Helper;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 
 using Dratara.TimeAndAttendance.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.Helpers;
-using Dratara.TimeAndAttendance.BusinessLogic.Managers;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines;
-using Dratara.TimeAndAttendance.BusinessObjects.SettingsManager;
 
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
 

@@ -1,7 +1,4 @@
-using Dratara.TimeAndAttendance.BusinessLogic.AttendanceSettings;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.CalculationEngineOverall;
-using Dratara.TimeAndAttendance.BusinessLogic.Enums;
 using Dratara.TimeAndAttendance.BusinessObjects;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
 using System;

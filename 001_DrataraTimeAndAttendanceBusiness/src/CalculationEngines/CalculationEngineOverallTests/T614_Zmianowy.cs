@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
 using NUnit.Framework;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
 using Dratara.TimeAndAttendance.BusinessObjects;
-using PR602LCDSDK;
 
 
 

@@ -4,8 +4,6 @@ using NUnit.Framework;
 using Dratara.TimeAndAttendance.BusinessLogic;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
-using Dratara.TimeAndAttendance.DataAccess.Sql;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngine;
 using Dratara.TimeAndAttendance.BusinessObjects;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.CalculationEngineOverallTests

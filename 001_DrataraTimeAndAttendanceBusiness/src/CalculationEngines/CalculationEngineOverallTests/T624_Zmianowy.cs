@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using NUnit.Framework;
 using Dratara.TimeAndAttendance.BusinessObjects;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
-using Dratara.TimeAndAttendance.BusinessLogic.CalculationManagers;
-using Dratara.TimeAndAttendance.BusinessLogic.ConfigurationManager;
 using Dratara.TimeAndAttendance.BusinessLogicEngine;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.CalculationEngineOverallTests

@@ -77,7 +77,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
                 // Under a fixed schedule, a period whose window would start after the planned day
                 // end contributes nothing.
                 if (tmpStartWork > PlannedDayEnd &&
-                    WorkDayDef.WorkDayDef.WorkingTimeType == TaWorkingTimeType.FixedWorkTime)
+                    WorkDayDef.WorkDayDef.WorkingTimeType == TaWorkingTimeType.Fixed)
                 {
                     ThisAttendancePeriod.CalcTimePeriod = TimeSpan.Zero;
                     return;
@@ -95,7 +95,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
                 // For non-fixed schedules that have overtimes, the window ends at the day
                 // definition end. The exception is a next period that is already rounded, in which
                 // case the rounded end is kept.
-                if (WorkDayDef.WorkDayDef != null && WorkDayDef.WorkDayDef.WorkingTimeType != TaWorkingTimeType.FixedWorkTime &&
+                if (WorkDayDef.WorkDayDef != null && WorkDayDef.WorkDayDef.WorkingTimeType != TaWorkingTimeType.Fixed &&
                     WorkDayDef.WorkDayDef.Overtimes != null && WorkDayDef.WorkDayDef.Overtimes.Count > 0)
                 {
                     if ((NextAttendancePeriod != null && NextAttendancePeriod.IsRounded != null &&
@@ -164,7 +164,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
                     {
                         // A not-counted interval here keeps its own recorded end rather than the
                         // rounded exit.
-                        if (ThisAttendancePeriod.IntervalType != null && ((int)ThisAttendancePeriod.IntervalType == (int)TaIntervalType.TaNotCounter))
+                        if (ThisAttendancePeriod.IntervalType != null && ((int)ThisAttendancePeriod.IntervalType == (int)TaIntervalType.TaBreak))
                         {
                             ThisAttendancePeriod.EndCalculationDateTime = ThisAttendancePeriod.EndDate;
                             ThisAttendancePeriod.CalcTimePeriod = (SecondsTrimmer.TrimSeconds(ThisAttendancePeriod.EndDate) -
@@ -178,7 +178,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
                     // Non-fixed schedules without end precision count up to the recorded end
                     // instead of the rounded exit.
                     if (WorkDayDef.WorkDayDef.EndWorkPrecisionEnabled == false &&
-                    WorkDayDef.WorkDayDef.WorkingTimeType != TaWorkingTimeType.FixedWorkTime)
+                    WorkDayDef.WorkDayDef.WorkingTimeType != TaWorkingTimeType.Fixed)
                     {
                         ThisAttendancePeriod.EndCalculationDateTime = ThisAttendancePeriod.EndDate;
                         ThisAttendancePeriod.CalcTimePeriod = (SecondsTrimmer.TrimSeconds(ThisAttendancePeriod.EndDate) -
@@ -203,7 +203,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
                     // Fixed schedule, overtime lying wholly before StartWork. It counts only when
                     // the next period is overtime too. Otherwise both CalcTimePeriod and
                     // TimePeriod are zeroed, so the period drops out of later totals as well.
-                    if (WorkDayDef.WorkDayDef.WorkingTimeType == TaWorkingTimeType.FixedWorkTime)
+                    if (WorkDayDef.WorkDayDef.WorkingTimeType == TaWorkingTimeType.Fixed)
                     {
                         if (IsItemWithinFixedOvertime)
                         {
@@ -296,7 +296,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
                 // nothing.
                 if (IsItemWithinPaidBreak == false)
                 {
-                    if (ThisAttendancePeriod.IntervalType != null && (int)ThisAttendancePeriod.IntervalType == (int)TaIntervalType.TaNotCounter)
+                    if (ThisAttendancePeriod.IntervalType != null && (int)ThisAttendancePeriod.IntervalType == (int)TaIntervalType.TaBreak)
                     {
                         ThisAttendancePeriod.CalcTimePeriod = TimeSpan.Zero;
                         return;
@@ -409,7 +409,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
         private DateTime GetEndWork()
         {
             DateTime lEndWork = WorkDayDef.WorkDayDef.EndWork;
-            if (WorkDayDef.WorkDayDef.WorkingTimeType != TaWorkingTimeType.FixedWorkTime)
+            if (WorkDayDef.WorkDayDef.WorkingTimeType != TaWorkingTimeType.Fixed)
             {
                 if (WorkDayDef.WorkDayDef.EndWorkPrecisionEnabled == true)
                 {

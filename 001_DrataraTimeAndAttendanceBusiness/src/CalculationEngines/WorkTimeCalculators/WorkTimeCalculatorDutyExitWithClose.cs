@@ -18,7 +18,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
             // worktime day whose period starts after the end of work.
             ThisAttendancePeriod.EndDate = PlannedDayEnd;
 
-            if (WorkDayDef.WorkDayDef.WorkingTimeType == TaWorkingTimeType.Worktime)
+            if (WorkDayDef.WorkDayDef.WorkingTimeType == TaWorkingTimeType.Fixed)
             {
                 if (ThisAttendancePeriod.StartDate > WorkDayDef.WorkDayDef.EndWork)
                 {

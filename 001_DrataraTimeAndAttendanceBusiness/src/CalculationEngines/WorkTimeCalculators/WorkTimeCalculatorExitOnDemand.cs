@@ -21,9 +21,9 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
             {
                 ThisAttendancePeriod.EndDate = PlannedDayEnd;
             }
-            if (WorkDayDef.WorkDayDef.WorkingTimeType == ERepType.FlexDayEnd)
+            if (WorkDayDef.WorkDayDef.WorkingTimeType == TaWorkingTimeType.Flexible)
             {
-                // On a flex-day-end schedule, a period starting after the defined end of work is
+                // On a flexible schedule, a period starting after the defined end of work is
                 // collapsed to zero length.
                 if (ThisAttendancePeriod.StartDate > WorkDayDef.WorkDayDef.EndWork) ThisAttendancePeriod.EndDate =  ThisAttendancePeriod.StartDate;
             }

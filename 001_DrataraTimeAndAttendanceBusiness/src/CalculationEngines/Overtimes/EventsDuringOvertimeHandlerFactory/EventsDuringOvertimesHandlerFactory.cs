@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Overtimes.EventsDuringOvertimeHandlers;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Overtimes.OvertimeHandlerFactory;
-using Dratara.TimeAndAttendance.BusinessLogic.Calc;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 
 namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Overtimes.EventsDuringOvertimeHandlerFactory

@@ -24,7 +24,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.SmallFactor
         /// </summary>
         /// <param name="timeSpan">TimeSpan to Trim</param>
         /// <returns>TimeSpan identical to the Original but with Seconds Set to 0</returns>
-        internal static TimeSpan TrimSeconds(TimeSpan? timeSpan)
+        internal static TimeSpan TrimSeconds(this TimeSpan? timeSpan)
         {
             // Ticks under one minute are dropped and null becomes zero. For a negative span each
             // part truncates toward zero, so -1:30:45 becomes -1:30:00.

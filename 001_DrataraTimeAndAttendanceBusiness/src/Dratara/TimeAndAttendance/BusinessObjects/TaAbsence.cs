@@ -38,7 +38,7 @@ namespace Dratara.TimeAndAttendance.BusinessObjects
             // The argument order does not follow the placeholder numbers: {3} is the quote, {4} is
             // the trailing newline and {5} is Comment. AttendanceType must be non-null.
             string result = String.Format("new  TAAbsence{{AbsenceDate={0}, AttendanceType={1}, name = {3}{2}{3}, Comment = {3}{5}{3}}}{4}",
-                BoExtensions.ToCSharpCode<DateTime>(AbsenceDate),
+                BoExtensions.ToCSharpCode(AbsenceDate),
                 AttendanceType.DumpToCode(),
                 name,
                 '"',

@@ -1,4 +1,3 @@
-using RCS.TimeAndAttendance.BusinessLogic.CalculationEngines.RMCalculationEngine;
 using Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.RMCalculationEngine;
 using Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.RMCalculationEngine.DayDefinitionValidation.Selectioner;
