@@ -203,9 +203,50 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             }
         }
 
+        /// <summary>
+        /// Float overtimes: an overtime interval's begin (hour and minute) is an amount of counted
+        /// work, and the interval applies once the day's counted work passes its end. Of several
+        /// that apply with the same begin, the last one defined is kept. For each, the payable item
+        /// whose running sum first passes the begin is split there; the part after it and the
+        /// items that follow take the overtime's attendance type.
+        /// </summary>
         public void InsertFloatOvertimes(TaWorkPeriod workPeriod)
         {
-            // PHASE1: not written yet; the fixtures that need it are filtered out of the test run.
+            _taWorkDayHelper.TaWorkDay = WorkDayDefinitionDescriptor;
+            var overtimes = WorkDayDefinitionDescriptor.WorkDayDef.Overtimes;
+            if (overtimes == null || !overtimes.Any() || !TaPeriodItems.Any()) return;
+
+            FillRunningSumResultsForPeriods();
+            var workedTime = TaPeriodItems.Last().SumCalcTimePeriod;
+            var ovtimes = overtimes.Where(ov => workedTime > new TimeSpan(ov.EndInterval.Hour, ov.EndInterval.Minute, 0))
+                .OrderBy(ov => new TimeSpan(ov.BeginInterval.Hour, ov.BeginInterval.Minute, 0)).ToList();
+            var idtoprocess = ovtimes.Count;
+            for (var i = 0; i < idtoprocess; i++)
+            {
+                var countBefore = idtoprocess;
+                ovtimes = RemoveAllPrevious(ovtimes, i, new TimeSpan(ovtimes[i].BeginInterval.Hour, ovtimes[i].BeginInterval.Minute, 0), ref idtoprocess);
+                i -= countBefore - idtoprocess;
+            }
+
+            foreach (var ov in ovtimes)
+            {
+                var begininterval = new TimeSpan(ov.BeginInterval.Hour, ov.BeginInterval.Minute, 0);
+                FillRunningSumResultsForPeriods();
+
+                var whichPeriodViolates = TaPeriodItems.FirstOrDefault(a => a.AttendancePeriod != null && AttendancePeriodHelper.IsPayable(a.AttendancePeriod) && a.SumCalcTimePeriod > begininterval);
+                if (whichPeriodViolates == null) continue;
+
+                // The split reads the first entry, so the item is replaced only once it is made.
+                var tail = GetTailOfTheList(TaPeriodItems, whichPeriodViolates);
+                var parts = SplitOvertimeItemIntoTwo(ov, whichPeriodViolates);
+                var index = TaPeriodItems.IndexOf(whichPeriodViolates);
+                TaPeriodItems.RemoveAt(index);
+                TaPeriodItems.InsertRange(index, parts);
+
+                ProcessOvertimeForTail(ov, tail);
+
+                CalculateWorkTimeResults(workPeriod, true);
+            }
         }
 
         /// <summary>
