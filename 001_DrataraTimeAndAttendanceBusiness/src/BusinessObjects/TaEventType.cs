@@ -44,16 +44,15 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
 
         public string DumpToCode()
         {
-            // '"' fills {0} to quote the name. Only Predefined is lowercased; the two NonStandard
-            // flags print as True or False.
+            // '"' fills {0} to quote the name. The flags are lowercased so the output compiles.
             string result = String.Format(@"new TaEventType{{EventTypeId={1}, EventCode={2}, EventName={0}{3}{0}, Predefined={4}, NonStandardInput={5}, NonStandardOutput={6}}}",
                                                                 '"',
                                                                this.EventTypeId,
                                                                this.EventCode,
                                                                this.EventName,
                                                                this.Predefined.ToString().ToLower(),
-                                                               this.NonStandardInput,
-                                                               this.NonStandardOutput);
+                                                               this.NonStandardInput.ToString().ToLower(),
+                                                               this.NonStandardOutput.ToString().ToLower());
 
             return result;
         }
