@@ -373,7 +373,7 @@ namespace RACSControllersSDK
 
                 FTChipID.ChipID.GetNumDevices(ref ftdiDeviceCount);
                 rud2Err = false;
-                for (var ftPos = 0; ftPos <= ftdiDeviceCount; ftPos++)
+                for (var ftPos = 0; ftPos < ftdiDeviceCount; ftPos++)
                 {
                     try
                     {

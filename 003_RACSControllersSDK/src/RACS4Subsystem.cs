@@ -1274,14 +1274,14 @@ namespace RACSControllersSDK
                     string evtStr = string.Empty;
                     if (evt.Picture != null)
                     {
-                        // The line format is "T=<date>; R=<place>; C=1; D=<code>;", with ";
-                        // B=<picture file>" added when a picture exists. This is the format read
-                        // back by GetRACSEventsFromFilename.
-                        evtStr = string.Format("T={0}; R={1}; C=1; D={2}; B={3}", EvtDateStr(evt.EventDate), EvtPlaceStr(evt.EventPlace, evt.ControllerID), evt.EventCode, evt.Picture.PictureFile);
+                        // The line format is "T=<date>; R=<place>; C=<user>; D=<code>; A=<TA code>",
+                        // with ";B=<picture file>" added when a picture exists. This is the format
+                        // read back by GetRACSEventsFromFilename.
+                        evtStr = string.Format("T={0}; R={1}; C={2}; D={3}; A={4};B={5}", EvtDateStr(evt.EventDate), EvtPlaceStr(evt.EventPlace, evt.ControllerID), evt.UserID, evt.EventCode, evt.TACode, evt.Picture.PictureFile);
                     }
                     else
                     {
-                        evtStr = string.Format("T={0}; R={1}; C=1; D={2};", EvtDateStr(evt.EventDate), EvtPlaceStr(evt.EventPlace, evt.ControllerID), evt.EventCode);
+                        evtStr = string.Format("T={0}; R={1}; C={2}; D={3}; A={4}", EvtDateStr(evt.EventDate), EvtPlaceStr(evt.EventPlace, evt.ControllerID), evt.UserID, evt.EventCode, evt.TACode);
                     }
                     sw.WriteLine(evtStr);
                 }
@@ -1300,9 +1300,8 @@ namespace RACSControllersSDK
 
         private string EvtDateStr(DateTime dateTime)
         {
-            // The date is written day-month-year, for example "05-03-2021 09:07:02". PadLeft(2)
-            // has no effect on four-digit years.
-            string estr = string.Format("{0}-{1}-{2} {3}:{4}:{5}", dateTime.Day.ToString().PadLeft(2, '0'), dateTime.Month.ToString().PadLeft(2, '0'), dateTime.Year.ToString().PadLeft(2, '0'), dateTime.Hour.ToString().PadLeft(2, '0'), dateTime.Minute.ToString().PadLeft(2, '0'), dateTime.Second.ToString().PadLeft(2, '0'));
+            // The date is written day-month-year with a two-digit year, for example "05-03-21 09:07:02".
+            string estr = string.Format("{0}-{1}-{2} {3}:{4}:{5}", dateTime.Day.ToString().PadLeft(2, '0'), dateTime.Month.ToString().PadLeft(2, '0'), (dateTime.Year % 100).ToString().PadLeft(2, '0'), dateTime.Hour.ToString().PadLeft(2, '0'), dateTime.Minute.ToString().PadLeft(2, '0'), dateTime.Second.ToString().PadLeft(2, '0'));
             return estr;
         }
 
