@@ -40,6 +40,21 @@ namespace Dratara.Rcp.Application.Views.TreeView
                                               RootTerminalsTreeNode, TerminalTreeNode};
         }
 
+        public IEmployeeTreeNodeView EmployeeTreeNode { get; private set; }
+        public IDeletedEmployeeTreeNodeView DeletedEmployeeTreeNode { get; private set; }
+        public IRootGroupsTreeNodeView RootGroupsTreeNode { get; private set; }
+        public IGroupTreeNodeView GroupTreeNode { get; private set; }
+        public IAllEmployeesGroupTreeNodeView AllEmployeesGroupTreeNode { get; private set; }
+        public IDeletedEmployeesGroupTreeNodeView DeletedEmployeesGroupTreeNode { get; private set; }
+        public IRootCalendarsTreeNodeView RootCalendarsTreeNode { get; private set; }
+        public IRootYearCalendarsTreeNodeView RootYearCalendarsTreeNode { get; private set; }
+        public ICalendarTreeNodeView CalendarTreeNode { get; private set; }
+        public IRootEventLogsTreeNodeView RootEventLogsTreeNodeView { get; private set; }
+        public IRootEventLogYearFilterTreeNodeView RootEventLogYearFilterTreeNodeView { get; private set; }
+        public IRootEventLogMonthFilterTreeNodeView RootEventLogMonthFilterTreeNodeView { get; private set; }
+        public IRootTerminalsTreeNodeView RootTerminalsTreeNode { get; private set; }
+        public ITerminalTreeNodeView TerminalTreeNode { get; private set; }
+
         protected override IBaseTreeNodeView[] Nodes
         {
             get { return _nodes; }

@@ -23,6 +23,8 @@ namespace Dratara.Rcp.Application.Views.TreeView
             }
         }
 
+        public int TypeOfFocusedTerminal { get; private set; }
+
         /// <summary>
         /// Both terminal commands have empty bodies and never reach the handler.
         /// </summary>

@@ -341,7 +341,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
                                         new MasterDetailsViewParameters
                                         {
                                             ParametersType = MasterDetailsViewParametersType.FiltrationByParameter,
-                                            Caption = SystemObjectNames.EmployeePlural
+                                            Caption = SystemObjectsNamesLocalization.EmployeePlural
                                         },
                                         null);
             }

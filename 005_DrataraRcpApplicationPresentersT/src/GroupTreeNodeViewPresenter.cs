@@ -24,6 +24,8 @@ using Dratara.Rcp.Domain.Entities;
 using Dratara.Rcp.Domain.Enumerations.WorkMode;
 using Dratara.Rcp.Domain.MainModule;
 using Dratara.Rcp.Domain.MainModule.Entities;
+using Dratara.Rcp.Domain.Localization;
+using IServiceProvider = Dratara.Application.Services.Core.IServiceProvider;
 
 namespace Dratara.Rcp.Application.Presenters.TreeView
 {

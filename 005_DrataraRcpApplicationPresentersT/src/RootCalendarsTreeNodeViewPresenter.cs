@@ -3,20 +3,22 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
     using System;
     using System.Drawing;
     using System.Linq;
-    using Commands;
+    using Dratara.Application.Commands;
     using Domain;
     using Domain.Entities;
     using Domain.Localization;
-    using Infrastructure.Utils.Extensions;
-    using Presenters.Core;
+    using Dratara.Infrastructure.Utils.Extensions;
+    using Dratara.Application.Presenters.Core;
     using Presenters.StandardView;
-    using Presenters.StandardView.Core;
+    using Dratara.Application.Presenters.StandardView.Core;
     using Properties;
-    using Services.Core;
-    using Services.Core.ServerProxy;
+    using Dratara.Application.Services.Core;
+    using Dratara.Application.Services.Core.ServerProxy;
     using Services.Data;
     using Views.TreeView;
-    using Views.TreeView.Core;
+    using Dratara.Application.Views.TreeView.Core;
+    using Dratara.Application.Presenters.TreeView.Core;
+    using IServiceProvider = Dratara.Application.Services.Core.IServiceProvider;
 
     /// <summary>
     /// Root node of all calendars; its children are one folder node per year that has at least one

@@ -4,21 +4,23 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
     using System.Collections.Generic;
     using System.Drawing;
     using System.Linq;
-    using Commands;
+    using Dratara.Application.Commands;
     using Domain;
     using Domain.Entities;
     using Domain.Localization;
-    using Infrastructure.Utils.Extensions;
-    using Presenters.Core;
+    using Dratara.Infrastructure.Utils.Extensions;
+    using Dratara.Application.Presenters.Core;
     using Presenters.StandardView;
-    using Presenters.StandardView.Core;
+    using Dratara.Application.Presenters.StandardView.Core;
     using Properties;
-    using Services.Core;
-    using Services.Core.ServerProxy;
+    using Dratara.Application.Services.Core;
+    using Dratara.Application.Services.Core.ServerProxy;
     using Services.Data;
     using Views.TreeView;
-    using Views.TreeView.Core;
-    using Infrastructure.Utils.Helpers;
+    using Dratara.Application.Views.TreeView.Core;
+    using Dratara.Application.Presenters.TreeView.Core;
+    using IServiceProvider = Dratara.Application.Services.Core.IServiceProvider;
+    using Dratara.Infrastructure.Utils.Helpers;
 
     /// <summary>
     /// Tree node for one calendar year; its children are the calendars of that year, and it opens a

@@ -11,5 +11,7 @@ namespace Dratara.Rcp.Domain.Entities
         public int? GroupID { get; set; }
         public Group Group { get; set; }
         public Calendar Calendar { get; set; }
+        /// <summary>An inactive (deleted) employee, kept for the records.</summary>
+        public bool IsDeleted { get; set; }
     }
 }

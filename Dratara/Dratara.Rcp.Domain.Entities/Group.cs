@@ -7,6 +7,7 @@ namespace Dratara.Rcp.Domain.Entities
         public Group()
         {
             Employees = new List<Employee>();
+            ModificationInfo = new ModificationInfo();
         }
 
         public int ID { get; set; }
@@ -15,5 +16,6 @@ namespace Dratara.Rcp.Domain.Entities
         public string DisplayName { get; set; }
         public bool IsInBuild { get; set; }
         public ICollection<Employee> Employees { get; set; }
+        public ModificationInfo ModificationInfo { get; set; }
     }
 }

@@ -1,0 +1,10 @@
+namespace Dratara.Rcp.Application.Views.TreeView
+{
+    using Dratara.Application.Views.TreeView.Core.TreeNode;
+
+    public interface ICalendarTreeNodeViewEvents : ITreeNodeViewEvents
+    {
+        void OnEditCalendarDateListCommand();
+        void OnCopyCalendarCommand();
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dratara.Rcp.Application.Views.TreeView
+{
+    using Dratara.Application.Views.TreeView.Core.TreeNode;
+
+    public interface IDeletedEmployeeTreeNodeViewEvents : ITreeNodeViewEvents
+    {
+        void OnAssignCalendarToEmployee();
+    }
+}

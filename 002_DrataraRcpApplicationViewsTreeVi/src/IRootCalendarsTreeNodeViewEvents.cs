@@ -1,0 +1,8 @@
+namespace Dratara.Rcp.Application.Views.TreeView
+{
+    using Dratara.Application.Views.TreeView.Core.TreeNode;
+
+    public interface IRootCalendarsTreeNodeViewEvents : IRootTreeNodeViewEvents
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Dratara.Rcp.Application.Views.TreeView
+{
+    using Dratara.Application.Commands;
+    using Dratara.Application.Views.TreeView.Core.TreeNode;
+
+    public interface IRootEventLogMonthFilterTreeNodeView : IRootTreeNodeView, ICommandSource
+    {
+        IRootEventLogMonthFilterTreeNodeViewEvents EventsHandler { get; set; }
+    }
+}

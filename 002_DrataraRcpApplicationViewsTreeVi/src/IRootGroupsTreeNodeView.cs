@@ -1,0 +1,10 @@
+namespace Dratara.Rcp.Application.Views.TreeView
+{
+    using Dratara.Application.Commands;
+    using Dratara.Application.Views.TreeView.Core.TreeNode;
+
+    public interface IRootGroupsTreeNodeView : IRootTreeNodeView, ICommandSource
+    {
+        IRootGroupsTreeNodeViewEvents EventsHandler { get; set; }
+    }
+}
