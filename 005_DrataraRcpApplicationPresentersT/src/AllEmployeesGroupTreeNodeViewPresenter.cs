@@ -292,12 +292,11 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
 
         public AssignViewDialogResult ShowModalAssignCalendarView()
         {
-            // The id comes from the node selected in the tree, and IsGroup is true, so the
-            // calendar is assigned to that id treated as a group.
+            // The id comes from the employee node selected in the tree.
             var id = (int)View.ParentTreeView.SelectedNode.GetNodeId();
 
             Services.GetService<IViewPresenterManager>().CreatePresenterInstance<IEmployeeAssignCalendarViewPresenter>(id.ToString())
-                .ShowDialog(AssignDialogResultCallback, new EmployeeAssignCalendarViewParameters { Id = id, IsGroup = true }, null);
+                .ShowDialog(AssignDialogResultCallback, new EmployeeAssignCalendarViewParameters { Id = id, IsGroup = false }, null);
 
             if (_modalAssigningViewResult == AssignViewDialogResult.OK)
             {

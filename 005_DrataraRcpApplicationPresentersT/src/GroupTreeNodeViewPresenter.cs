@@ -427,8 +427,8 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
 
     public AssignViewDialogResult ShowModalAssignCalendarView()
     {
-      // The id comes from the tree's selected node, not from this presenter's node. IsGroup is
-      // false, so the calendar dialog is opened in employee mode with that id.
+      // The id comes from the tree's selected node, not from this presenter's node: the group in
+      // the assigning-to-group state, else the employee.
       var groupId = (int)View.ParentTreeView.SelectedNode.GetNodeId();
 
       var presenter = Services.GetService<IViewPresenterManager>().
@@ -438,7 +438,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
       presenter.ShowDialog(AssignDialogResultCallback, new EmployeeAssignCalendarViewParameters()
       {
         Id = groupId,
-        IsGroup = false,
+        IsGroup = CurrentState == StateAssigningCalendarToGroup,
       }, null);
 
       if (_modalAssigningViewResult == AssignViewDialogResult.Ok)
