@@ -14,7 +14,7 @@ namespace RACSControllersSDK
     /// the services, the dialogs and document windows by presenter interface, and the
     /// configuration tree with its node presenters.
     /// </summary>
-    public class Form1 : Form
+    public partial class Form1 : Form
     {
         public Form1() : this(new Stubs.ServerProxy.ServerProxy(Stubs.ServerProxy.ServerProxy.DefaultDataFile))
         {
@@ -50,6 +50,7 @@ namespace RACSControllersSDK
             new DeletedEmployeeTreeNodeViewPresenter(Services, null).View = TreeNodes.DeletedEmployeeTreeNode;
             Controls.Add(ConfigurationTree);
             ConfigurationTree.ShowNodes(TreeNodes, TreeNodes.RootGroupsTreeNode);
+            ShowEventLog(server);
         }
 
         public ServiceProvider Services { get; private set; }

@@ -110,9 +110,10 @@ namespace Dratara.Rcp.Application.Presenters.TreeView {
         private EventLogEntryMasterDetailsViewParameters CreateParameters()
         {
             // The range covers the whole calendar year, e.g. 2015 gives 1 Jan 2015 to 31 Dec 2015.
-            // The end value is midnight at the start of 31 December.
+            // The end is the last second of 31 December (it was midnight at its start, which left
+            // out the day's entries).
             var startDate = new DateTime(_year, 1, 1);
-            var endDate = new DateTime(_year, 12, 31);
+            var endDate = new DateTime(_year, 12, 31).AddDays(1).AddSeconds(-1);
             var parameters = new EventLogEntryMasterDetailsViewParameters(startDate, endDate)
             {
                 Caption = "{0} {1}".FormatWith(SystemObjectsNamesLocalization.EventLogEntryPlural, _year),

@@ -101,7 +101,8 @@ namespace Dratara.Rcp.Application.Services.Synchronization
         {
             if (_iServerProxy != null)
             {
-                var proxy = _iServerProxy.GetService<IServerProxy>();
+                // Init is given the server itself (asking it for an IServerProxy threw).
+                var proxy = _iServerProxy;
 
                 try
                 {
@@ -137,10 +138,11 @@ namespace Dratara.Rcp.Application.Services.Synchronization
                                 ApplicationSettingsHelper.ApplicationSettingsProxy.GetByName(
                                     ConfigurationOptionsType.AutomatiomImportRcpEventsLoop.ToString());
                             // A missing loop setting means 0.5; a non-numeric value throws and
-                            // ends in status 1.
+                            // ends in status 1. The value is read with a dot whatever the culture
+                            // (under pl-PL "0.5" threw).
                             var i = importLoops == null || importLoops.Value == null
                                         ? Convert.ToDecimal(0.5)
-                                        : Convert.ToDecimal(importLoops.Value);
+                                        : Convert.ToDecimal(importLoops.Value, System.Globalization.CultureInfo.InvariantCulture);
 
                             // sprawdzamy czy dane ustawienia zostaly przekazane, jezeli nie to wtedy stosujemy logikę domyślności,
                             // czyli synchronizacja co 30 minut

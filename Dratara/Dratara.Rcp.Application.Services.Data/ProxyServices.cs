@@ -72,6 +72,15 @@ namespace Dratara.Rcp.Application.Services.Data
         IEnumerable<int> GetYearsWithEntries();
 
         IEnumerable<int> GetYearMonthsWithEntries(int year);
+
+        /// <summary>The entry with the highest ID, or null when the log is empty.</summary>
+        EventLogEntry GetLastEntry();
+
+        /// <summary>The entries after the given ID, in ascending ID order.</summary>
+        IList<EventLogEntry> TakeEntriesStartingFromWithoutCheckingPermissions(int lastEntryId);
+
+        /// <summary>The entries dated from dateFrom to dateTo, both included, by date.</summary>
+        IList<EventLogEntry> GetByDateRange(DateTime dateFrom, DateTime dateTo);
     }
 
     public interface IApplicationSettingProxyService

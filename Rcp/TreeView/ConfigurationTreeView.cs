@@ -99,6 +99,9 @@ namespace Dratara.Rcp.Application.Views.TreeView
         {
             var view = ViewOf(node);
             view.CurrentNodeData = (TreeNodeData)node.Tag;
+            // A presenter keeps what it read of its node (an event log year) for its other calls,
+            // so the node is read again before them.
+            ((IBaseTreeNodeViewEvents)view).GetNodeData();
             var childNodes = ((IBaseTreeNodeViewEvents)view).GetChildNodesData();
             Forget(node.Nodes);
             node.Nodes.Clear();
@@ -237,6 +240,7 @@ namespace Dratara.Rcp.Application.Views.TreeView
             view.CurrentNodeData = (TreeNodeData)target.Tag;
             try
             {
+                ((IBaseTreeNodeViewEvents)view).GetNodeData();
                 action((IBaseTreeNodeViewEvents)view);
             }
             catch (TargetInvocationException e)

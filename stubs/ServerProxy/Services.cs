@@ -205,6 +205,21 @@ namespace Stubs.ServerProxy
             return _server.EventLogEntries.Where(x => x.Date.Year == year).Select(x => x.Date.Month)
                 .Distinct().OrderBy(x => x).ToList();
         }
+
+        public EventLogEntry GetLastEntry()
+        {
+            return _server.EventLogEntries.OrderBy(x => x.ID).LastOrDefault();
+        }
+
+        public IList<EventLogEntry> TakeEntriesStartingFromWithoutCheckingPermissions(int lastEntryId)
+        {
+            return _server.EventLogEntries.Where(x => x.ID > lastEntryId).OrderBy(x => x.ID).ToList();
+        }
+
+        public IList<EventLogEntry> GetByDateRange(DateTime dateFrom, DateTime dateTo)
+        {
+            return _server.EventLogEntries.Where(x => x.Date >= dateFrom && x.Date <= dateTo).OrderBy(x => x.Date).ToList();
+        }
     }
 
     internal class SystemParametersService : ISystemParametersService
