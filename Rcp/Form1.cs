@@ -39,6 +39,9 @@ namespace RACSControllersSDK
             PresenterManager.Register<IEmployeeAssignCalendarViewPresenter>(key => new EmployeeAssignCalendarViewPresenter(Services));
             PresenterManager.Register<IGroupMasterDetailsViewPresenter>(key => new GroupMasterDetailsViewPresenter(Services, this));
             PresenterManager.Register<IEmployeeMasterDetailsViewPresenter>(key => new EmployeeMasterDetailsViewPresenter(Services, this));
+            PresenterManager.Register<ICalendarAddViewPresenter>(key => new CalendarAddViewPresenter(Services));
+            PresenterManager.Register<ICalendarDayEditViewPresenter>(key => new CalendarDayEditViewPresenter(Services));
+            PresenterManager.Register<ICalendarMasterDetailsViewPresenter>(key => new CalendarMasterDetailsViewPresenter(Services, this));
 
             ConfigurationTree = new ConfigurationTreeView(Services) { Dock = DockStyle.Fill };
             TreeNodes = new ConfigurationTreeNodes(ConfigurationTree);
@@ -48,8 +51,11 @@ namespace RACSControllersSDK
             new DeletedEmployeesGroupTreeNodeViewPresenter(Services, null).View = TreeNodes.DeletedEmployeesGroupTreeNode;
             new EmployeeTreeNodeViewPresenter(Services, null).View = TreeNodes.EmployeeTreeNode;
             new DeletedEmployeeTreeNodeViewPresenter(Services, null).View = TreeNodes.DeletedEmployeeTreeNode;
+            new RootCalendarsTreeNodeViewPresenter(Services, null).View = TreeNodes.RootCalendarsTreeNode;
+            new RootYearCalendarsTreeNodeViewPresenter(Services, null).View = TreeNodes.RootYearCalendarsTreeNode;
+            new CalendarTreeNodeViewPresenter(Services, null).View = TreeNodes.CalendarTreeNode;
             Controls.Add(ConfigurationTree);
-            ConfigurationTree.ShowNodes(TreeNodes, TreeNodes.RootGroupsTreeNode);
+            ConfigurationTree.ShowNodes(TreeNodes, TreeNodes.RootGroupsTreeNode, TreeNodes.RootCalendarsTreeNode);
         }
 
         public ServiceProvider Services { get; private set; }

@@ -36,8 +36,8 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
         private AddViewDialogResult _modalAddingViewResult;
         private EditViewDialogResult _modalEditingViewResult;
         /// <summary>
-        /// Set only in GetNodeDataFromDatasource; the add, child-load and document-view methods
-        /// read it, so they see 0 until the node data has been loaded.
+        /// The year of the node worked on: one presenter serves every year node, so each member
+        /// that reads it sets it from the node id first.
         /// </summary>
         private short _year;
 
@@ -57,8 +57,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
 
             try
             {
-                // The node id is the year, stored as a short; it must be loaded here before any
-                // other member uses _year.
+                // The node id is the year, stored as a short.
                 _year = View.GetNodeId().AsShortValue();
 
                 var calendars = calendarProxyService.GetByYear(_year);
@@ -92,6 +91,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
             var viewPresenterManager = Services.GetService<IViewPresenterManager>();
 
             var calendarsAddViewPresenter = viewPresenterManager.CreatePresenterInstance<ICalendarAddViewPresenter>();
+            _year = View.GetNodeId().AsShortValue();
 
             // The year is passed so the new calendar is created for the year this node shows.
             calendarsAddViewPresenter.ShowDialog(AddDialogResultCallback, new CalendarAddViewParameters(_year));
@@ -139,12 +139,10 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
             {
                 var calendar = cqs.GetById(LastAddedRowId);
 
-                // The caption comes from UserFriendlyName here, while
-                // GetChildNodesDataFromDatasource uses Name, so an added node can read differently
-                // until the children are reloaded.
+                // The caption is the name, as GetChildNodesDataFromDatasource gives it.
                 NodeData = new TreeNodeData
                 {
-                    Caption = "{0}".FormatWith(calendar.UserFriendlyName),
+                    Caption = "{0}".FormatWith(calendar.Name),
                     ChildNodesCount = 0,
                     Id = calendar.ID,
                     ImageKey = CALENDAR_IMAGE_KEY,
@@ -163,6 +161,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
         public override void ShowDocumentView()
         {
             var viewPresenterManager = Services.GetService<IViewPresenterManager>();
+            _year = View.GetNodeId().AsShortValue();
 
             // Presenters are keyed by the year string, so each year reuses one open master/details
             // view; for example, year 2012 uses the key "2012".
@@ -189,6 +188,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
             {
                 // Each call queries the server again, so the children always match the current
                 // data and not the count read earlier for the node.
+                _year = View.GetNodeId().AsShortValue();
                 List<Calendar> calendars = new List<Calendar>(calendarProxyService.GetByYear(_year));
 
                 var calendarNodes = calendars.ConvertAll(

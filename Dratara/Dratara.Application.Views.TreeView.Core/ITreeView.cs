@@ -23,6 +23,9 @@ namespace Dratara.Application.Views.TreeView.Core
 
         void RemoveNode(TreeNodeData node);
 
+        /// <summary>The node's parent node, or null for a root node.</summary>
+        TreeNodeData GetParentNodeData(TreeNodeData node);
+
         void CollapseNode(TreeNodeData node);
 
         /// <summary>Expands the node, loading its children again.</summary>

@@ -82,6 +82,9 @@ namespace Dratara.Rcp.Application.Presenters.StandardView
         }
 
         public short Year { get; private set; }
+
+        /// <summary>The calendar whose days the new one copies, when it is a copy.</summary>
+        public int? CopyOfCalendarId { get; set; }
     }
 
     public class EventLogEntryMasterDetailsViewParameters : MasterDetailsViewParameters

@@ -63,6 +63,12 @@ namespace Dratara.Rcp.Application.Services.Data
         IEnumerable<Calendar> GetAll();
 
         IList<Calendar> GetByYear(short year);
+
+        /// <summary>Saves a new calendar with its days; returns its ID.</summary>
+        int Add(Calendar calendar);
+
+        /// <summary>Saves the calendar's name, year and date list.</summary>
+        void Update(Calendar calendar);
     }
 
     public interface IEventLogEntryProxyService

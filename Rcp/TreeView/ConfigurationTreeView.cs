@@ -216,6 +216,8 @@ namespace Dratara.Rcp.Application.Views.TreeView
                 case "OnAssignCalendarToGroup":
                 case "OnAssignCalendarToGroupCommand": return "Przypisz kalendarz grupie...";
                 case "OnAssignCalendarToEmployee": return "Przypisz kalendarz pracownikowi...";
+                case "OnEditCalendarDateListCommand": return "Edytuj dni kalendarza...";
+                case "OnCopyCalendarCommand": return "Kopiuj kalendarz...";
             }
             // OnAssignCalendarToGroupCommand -> "Assign calendar to group"
             var words = Regex.Replace(Regex.Replace(command, "^On|Command$", ""), "(?<=[a-z])(?=[A-Z])", " ");
@@ -332,6 +334,12 @@ namespace Dratara.Rcp.Application.Views.TreeView
                 _treeNodes.Remove(node);
                 treeNode.Remove();
             }
+        }
+
+        public TreeNodeData GetParentNodeData(TreeNodeData node)
+        {
+            var parent = _treeNodes[node].Parent;
+            return parent == null ? null : (TreeNodeData)parent.Tag;
         }
 
         public void CollapseNode(TreeNodeData node)

@@ -94,6 +94,14 @@ namespace Stubs.ServerProxy
             {
                 Calendars.Add(new Calendar { ID = Int(e, "ID"), Name = Str(e, "Name"), Year = (short)Int(e, "Year") });
             }
+            foreach (var e in root.Elements("CalendarDay"))
+            {
+                Calendars.First(c => c.ID == Int(e, "CalendarID")).Days.Add(new CalendarDay
+                {
+                    Date = DateTime.Parse(Str(e, "Date"), CultureInfo.InvariantCulture),
+                    DayType = (CalendarDayType)Enum.Parse(typeof(CalendarDayType), Str(e, "DayType"))
+                });
+            }
             foreach (var e in root.Elements("Group"))
             {
                 Groups.Add(new Group

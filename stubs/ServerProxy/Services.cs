@@ -179,6 +179,36 @@ namespace Stubs.ServerProxy
         {
             return _server.Calendars.Where(x => x.Year == year).ToList();
         }
+
+        public int Add(Calendar calendar)
+        {
+            var stored = new Calendar
+            {
+                ID = _server.Calendars.Count == 0 ? 1 : _server.Calendars.Max(x => x.ID) + 1,
+                Name = calendar.Name,
+                Year = calendar.Year,
+                Days = CopyOf(calendar.Days)
+            };
+            _server.Calendars.Add(stored);
+            return stored.ID;
+        }
+
+        public void Update(Calendar calendar)
+        {
+            var stored = GetById(calendar.ID);
+            if (stored == null)
+            {
+                throw new InvalidOperationException("Kalendarz nie istnieje.");
+            }
+            stored.Name = calendar.Name;
+            stored.Year = calendar.Year;
+            stored.Days = CopyOf(calendar.Days);
+        }
+
+        private static IList<CalendarDay> CopyOf(IEnumerable<CalendarDay> days)
+        {
+            return days.OrderBy(x => x.Date).Select(x => new CalendarDay { Date = x.Date.Date, DayType = x.DayType }).ToList();
+        }
     }
 
     internal class EventLogEntryProxyService : IEventLogEntryProxyService

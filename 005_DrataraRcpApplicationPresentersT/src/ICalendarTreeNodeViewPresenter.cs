@@ -1,0 +1,8 @@
+using Dratara.Rcp.Application.Views.TreeView;
+
+namespace Dratara.Rcp.Application.Presenters.TreeView
+{
+    public interface ICalendarTreeNodeViewPresenter : ICalendarTreeNodeViewEvents
+    {
+    }
+}
