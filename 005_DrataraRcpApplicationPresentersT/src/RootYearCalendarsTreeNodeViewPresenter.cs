@@ -139,12 +139,10 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
             {
                 var calendar = cqs.GetById(LastAddedRowId);
 
-                // The caption comes from UserFriendlyName here, while
-                // GetChildNodesDataFromDatasource uses Name, so an added node can read differently
-                // until the children are reloaded.
+                // The caption is the name, as GetChildNodesDataFromDatasource gives it.
                 NodeData = new TreeNodeData
                 {
-                    Caption = "{0}".FormatWith(calendar.UserFriendlyName),
+                    Caption = "{0}".FormatWith(calendar.Name),
                     ChildNodesCount = 0,
                     Id = calendar.ID,
                     ImageKey = CALENDAR_IMAGE_KEY,
