@@ -51,6 +51,7 @@ namespace RACSControllersSDK
             Controls.Add(ConfigurationTree);
             ConfigurationTree.ShowNodes(TreeNodes, TreeNodes.RootGroupsTreeNode);
             ShowEventLog(server);
+            ShowTerminals();
         }
 
         public ServiceProvider Services { get; private set; }

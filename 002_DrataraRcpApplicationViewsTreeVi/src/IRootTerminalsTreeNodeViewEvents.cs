@@ -4,5 +4,13 @@ namespace Dratara.Rcp.Application.Views.TreeView
 
     public interface IRootTerminalsTreeNodeViewEvents : IRootTreeNodeViewEvents
     {
+        /// <summary>
+        /// Called when the user sends configuration to every terminal from the terminals node.
+        /// </summary>
+        void OnSendConfigurationToAllTeminalasCommand();
+        /// <summary>
+        /// Called when the user reads events from every terminal.
+        /// </summary>
+        void OnReadEventsFromAllTerminalsCommand();
     }
 }

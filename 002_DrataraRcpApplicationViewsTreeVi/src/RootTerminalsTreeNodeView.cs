@@ -23,14 +23,16 @@ namespace Dratara.Rcp.Application.Views.TreeView
         }
 
         /// <summary>
-        /// Both commands have empty bodies and never reach the handler.
+        /// Both commands forward to the handler, which must be set before they are invoked.
         /// </summary>
         public void OnSendConfigurationToAllTeminalasCommand()
         {
+            EventsHandler.OnSendConfigurationToAllTeminalasCommand();
         }
 
         public void OnReadEventsFromAllTerminalsCommand()
         {
+            EventsHandler.OnReadEventsFromAllTerminalsCommand();
         }
     }
 }

@@ -26,14 +26,16 @@ namespace Dratara.Rcp.Application.Views.TreeView
         public int TypeOfFocusedTerminal { get; private set; }
 
         /// <summary>
-        /// Both terminal commands have empty bodies and never reach the handler.
+        /// Both terminal commands forward to the handler.
         /// </summary>
         public void OnSendConfigurationToTerminalCommand()
         {
+            EventsHandler.OnSendConfigurationToTerminalCommand();
         }
 
         public void OnReadEventsFromTerminalCommand()
         {
+            EventsHandler.OnReadEventsFromTerminalCommand();
         }
     }
 }

@@ -81,6 +81,9 @@ namespace Dratara.Rcp.Application.Services.Data
 
         /// <summary>The entries dated from dateFrom to dateTo, both included, by date.</summary>
         IList<EventLogEntry> GetByDateRange(DateTime dateFrom, DateTime dateTo);
+
+        /// <summary>Saves a new entry under the next ID; returns that ID.</summary>
+        int Add(EventLogEntry entry);
     }
 
     public interface IApplicationSettingProxyService

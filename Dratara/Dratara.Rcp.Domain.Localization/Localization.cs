@@ -7,6 +7,7 @@ namespace Dratara.Rcp.Domain.Localization
         public const string CalendarPlural = "Kalendarze";
         public const string Calendar = "Kalendarz";
         public const string EventLogEntryPlural = "Dziennik zdarzeń";
+        public const string TerminalPlural = "Terminale";
     }
 
     public static class TreeViewCommonElemetnsLocalization

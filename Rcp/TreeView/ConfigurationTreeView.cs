@@ -214,6 +214,10 @@ namespace Dratara.Rcp.Application.Views.TreeView
                 case "OnAddCommand": return "Dodaj...";
                 case "OnEditCommand": return "Edytuj...";
                 case "OnDeleteCommand": return "Usuń";
+                case "OnSendConfigurationToTerminalCommand": return "Wyślij konfigurację do terminala";
+                case "OnReadEventsFromTerminalCommand": return "Odczytaj zdarzenia z terminala";
+                case "OnSendConfigurationToAllTeminalasCommand": return "Wyślij konfigurację do wszystkich terminali";
+                case "OnReadEventsFromAllTerminalsCommand": return "Odczytaj zdarzenia ze wszystkich terminali";
                 case "OnAddNewEmployee": return "Dodaj pracownika...";
                 case "OnAssignEmployees": return "Przypisz pracowników...";
                 case "OnAssignCalendarToGroup":

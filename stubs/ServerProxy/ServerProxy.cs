@@ -26,6 +26,7 @@ namespace Stubs.ServerProxy
         internal readonly List<EventLogEntry> EventLogEntries = new List<EventLogEntry>();
         internal readonly List<SystemParameter> SystemParameters = new List<SystemParameter>();
         internal readonly List<ApplicationSetting> ApplicationSettings = new List<ApplicationSetting>();
+        internal readonly List<Terminal> Terminals = new List<Terminal>();
         /// <summary>The group IDs each operator may see, by operator ID.</summary>
         internal readonly Dictionary<int, List<int>> OperatorGroups = new Dictionary<int, List<int>>();
 
@@ -39,6 +40,7 @@ namespace Stubs.ServerProxy
             Register(new EventLogEntryProxyService(this));
             Register(new SystemParametersService(this));
             Register(new ApplicationSettingProxyService(this));
+            Register(new TerminalProxyService(this));
         }
 
         /// <summary>The data file beside the program.</summary>
@@ -134,6 +136,17 @@ namespace Stubs.ServerProxy
             foreach (var e in root.Elements("ApplicationSetting"))
             {
                 ApplicationSettings.Add(new ApplicationSetting { Name = Str(e, "Name"), Value = Str(e, "Value") });
+            }
+            foreach (var e in root.Elements("Terminal"))
+            {
+                Terminals.Add(new Terminal
+                {
+                    ID = Int(e, "ID"),
+                    Name = Str(e, "Name"),
+                    IPAddress = Str(e, "IPAddress"),
+                    IpPort = Int(e, "IpPort"),
+                    Password = Str(e, "Password")
+                });
             }
         }
 

@@ -220,6 +220,13 @@ namespace Stubs.ServerProxy
         {
             return _server.EventLogEntries.Where(x => x.Date >= dateFrom && x.Date <= dateTo).OrderBy(x => x.Date).ToList();
         }
+
+        public int Add(EventLogEntry entry)
+        {
+            var id = _server.EventLogEntries.Count == 0 ? 1 : _server.EventLogEntries.Max(x => x.ID) + 1;
+            _server.EventLogEntries.Add(new EventLogEntry { ID = id, Date = entry.Date, Description = entry.Description });
+            return id;
+        }
     }
 
     internal class SystemParametersService : ISystemParametersService

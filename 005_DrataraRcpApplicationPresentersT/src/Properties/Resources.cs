@@ -15,6 +15,8 @@ namespace Dratara.Rcp.Application.Presenters.TreeView.Properties
         internal static Bitmap calendar_16x16 { get { return Blank(); } }
         internal static Bitmap event_log_folder_16x16 { get { return Blank(); } }
         internal static Bitmap event_log_16x16 { get { return Blank(); } }
+        internal static Bitmap terminal_folder_16x16 { get { return Blank(); } }
+        internal static Bitmap terminal_16x16 { get { return Blank(); } }
 
         private static Bitmap Blank()
         {

@@ -1,0 +1,12 @@
+using Dratara.Rcp.Application.Views.TreeView;
+
+namespace Dratara.Rcp.Application.Presenters.TreeView
+{
+    public interface IRootTerminalsTreeNodeViewPresenter : IRootTerminalsTreeNodeViewEvents
+    {
+    }
+
+    public interface ITerminalTreeNodeViewPresenter : ITerminalTreeNodeViewEvents
+    {
+    }
+}
