@@ -57,6 +57,7 @@ namespace RACSControllersSDK
             Controls.Add(ConfigurationTree);
             ConfigurationTree.ShowNodes(TreeNodes, TreeNodes.RootGroupsTreeNode, TreeNodes.RootCalendarsTreeNode);
             ShowEventLog(server);
+            ShowTerminals();
         }
 
         public ServiceProvider Services { get; private set; }
