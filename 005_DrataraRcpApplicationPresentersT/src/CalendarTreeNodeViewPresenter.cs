@@ -18,7 +18,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
     /// year, which is added beside it. Add, edit, delete and the document view throw
     /// NotSupportedException.
     /// </summary>
-    public class CalendarTreeNodeViewPresenter : TreeNodeViewPresenter<ICalendarTreeNodeView>, ICalendarTreeNodeViewPresenter
+    public class CalendarTreeNodeViewPresenter : ReadOnlyTreeNodeViewPresenter<ICalendarTreeNodeView>, ICalendarTreeNodeViewPresenter
     {
         private const string CALENDAR_IMAGE_KEY = "Calendar";
 
@@ -124,41 +124,6 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
             _modalAddingViewResult = (AddViewDialogResult)result;
         }
 
-        public override AddViewDialogResult ShowModalAddingView()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override EditViewDialogResult ShowModalEditingView()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override AcceptQueryMessageDialogResult ShowModalAcceptDeletingMessage()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override DeleteSelectedRowDataFromDatasourceResult DeleteNodeDataFromDatasource()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override DeleteSelectedRowDataFromDatasourceWithoutHandlingConcurrencyResult DeleteNodeDataFromDatasourceWithoutHandlingConcurrency()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override void ShowDocumentView()
-        {
-            throw new NotSupportedException();
-        }
-
-        protected override ITreeNodeViewState CreateTreeNodeViewIdleState()
-        {
-            return new TreeNodeViewIdleState(this, this, this);
-        }
-
         public new ICalendarTreeNodeView View
         {
             get { return (ICalendarTreeNodeView)base.View; }
@@ -169,12 +134,6 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
         {
             // The calendars branch shares one command target code (see RootCalendarsTreeNodeViewPresenter).
             get { return 1031; }
-        }
-
-        public TreeNodeData GetNodeData()
-        {
-            ((IBaseTreeNodeViewState)CurrentState).UpdateViewFromDatasource();
-            return NodeData;
         }
     }
 }

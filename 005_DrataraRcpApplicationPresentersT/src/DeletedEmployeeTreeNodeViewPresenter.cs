@@ -16,7 +16,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
     /// Tree node presenter for one inactive employee. Its only operation is assigning a calendar;
     /// add, edit, delete and the document view throw NotSupportedException.
     /// </summary>
-    public class DeletedEmployeeTreeNodeViewPresenter : TreeNodeViewPresenter<IDeletedEmployeeTreeNodeView>, IDeletedEmployeeTreeNodeViewPresenter
+    public class DeletedEmployeeTreeNodeViewPresenter : ReadOnlyTreeNodeViewPresenter<IDeletedEmployeeTreeNodeView>, IDeletedEmployeeTreeNodeViewPresenter
     {
         private const string EMPLOYEE_IMAGE_KEY = "EmployeePerson";
 
@@ -67,41 +67,6 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
             return _usedNodeImages;
         }
 
-        public override AddViewDialogResult ShowModalAddingView()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override EditViewDialogResult ShowModalEditingView()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override AcceptQueryMessageDialogResult ShowModalAcceptDeletingMessage()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override DeleteSelectedRowDataFromDatasourceResult DeleteNodeDataFromDatasource()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override DeleteSelectedRowDataFromDatasourceWithoutHandlingConcurrencyResult DeleteNodeDataFromDatasourceWithoutHandlingConcurrency()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override void ShowDocumentView()
-        {
-            throw new NotSupportedException();
-        }
-
-        protected override ITreeNodeViewState CreateTreeNodeViewIdleState()
-        {
-            return new TreeNodeViewIdleState(this, this, this);
-        }
-
         public new IDeletedEmployeeTreeNodeView View
         {
             get { return (IDeletedEmployeeTreeNodeView)base.View; }
@@ -130,12 +95,6 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
         private void AssignDialogResultCallback(object result)
         {
             _modalAssigningViewResult = (AssignViewDialogResult)result;
-        }
-
-        public TreeNodeData GetNodeData()
-        {
-            ((IBaseTreeNodeViewState)CurrentState).UpdateViewFromDatasource();
-            return NodeData;
         }
     }
 }

@@ -20,7 +20,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
     /// adding or assigning employees and the generic add, edit and delete operations throw
     /// NotSupportedException.
     /// </summary>
-    public class DeletedEmployeesGroupTreeNodeViewPresenter : TreeNodeViewPresenter<IDeletedEmployeesGroupTreeNodeView>, IDeletedEmployeesGroupTreeNodeViewPresenter
+    public class DeletedEmployeesGroupTreeNodeViewPresenter : ReadOnlyTreeNodeViewPresenter<IDeletedEmployeesGroupTreeNodeView>, IDeletedEmployeesGroupTreeNodeViewPresenter
     {
         private const string GROUP_IMAGE_KEY = "Group";
         private const string EMPLOYEE_IMAGE_KEY = "EmployeePerson";
@@ -124,41 +124,6 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
             _modalAssigningViewResult = (AssignViewDialogResult)result;
         }
 
-        public override AddViewDialogResult ShowModalAddingView()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override EditViewDialogResult ShowModalEditingView()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override AcceptQueryMessageDialogResult ShowModalAcceptDeletingMessage()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override DeleteSelectedRowDataFromDatasourceResult DeleteNodeDataFromDatasource()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override DeleteSelectedRowDataFromDatasourceWithoutHandlingConcurrencyResult DeleteNodeDataFromDatasourceWithoutHandlingConcurrency()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override void ShowDocumentView()
-        {
-            throw new NotSupportedException();
-        }
-
-        protected override ITreeNodeViewState CreateTreeNodeViewIdleState()
-        {
-            return new TreeNodeViewIdleState(this, this, this);
-        }
-
         public new IDeletedEmployeesGroupTreeNodeView View
         {
             get { return (IDeletedEmployeesGroupTreeNodeView)base.View; }
@@ -168,12 +133,6 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
         public override short SystemObjectCode
         {
             get { return (short)NodeCommandCodeTypes.DeletedEmployeesGroup; }
-        }
-
-        public TreeNodeData GetNodeData()
-        {
-            ((IBaseTreeNodeViewState)CurrentState).UpdateViewFromDatasource();
-            return NodeData;
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
     /// operations of its own; add, edit, delete and the document view throw
     /// NotSupportedException.
     /// </summary>
-    public class EmployeeTreeNodeViewPresenter : TreeNodeViewPresenter<IEmployeeTreeNodeView>, IEmployeeTreeNodeViewPresenter
+    public class EmployeeTreeNodeViewPresenter : ReadOnlyTreeNodeViewPresenter<IEmployeeTreeNodeView>, IEmployeeTreeNodeViewPresenter
     {
         private const string EMPLOYEE_IMAGE_KEY = "EmployeePerson";
 
@@ -66,41 +66,6 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
             return _usedNodeImages;
         }
 
-        public override AddViewDialogResult ShowModalAddingView()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override EditViewDialogResult ShowModalEditingView()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override AcceptQueryMessageDialogResult ShowModalAcceptDeletingMessage()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override DeleteSelectedRowDataFromDatasourceResult DeleteNodeDataFromDatasource()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override DeleteSelectedRowDataFromDatasourceWithoutHandlingConcurrencyResult DeleteNodeDataFromDatasourceWithoutHandlingConcurrency()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override void ShowDocumentView()
-        {
-            throw new NotSupportedException();
-        }
-
-        protected override ITreeNodeViewState CreateTreeNodeViewIdleState()
-        {
-            return new TreeNodeViewIdleState(this, this, this);
-        }
-
         public new IEmployeeTreeNodeView View
         {
             get { return (IEmployeeTreeNodeView)base.View; }
@@ -110,12 +75,6 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
         public override short SystemObjectCode
         {
             get { return (short)NodeCommandCodeTypes.Employee; }
-        }
-
-        public TreeNodeData GetNodeData()
-        {
-            ((IBaseTreeNodeViewState)CurrentState).UpdateViewFromDatasource();
-            return NodeData;
         }
     }
 }

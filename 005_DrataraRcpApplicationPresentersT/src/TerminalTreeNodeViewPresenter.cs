@@ -16,7 +16,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
     /// events. The node has no children; add, edit, delete and the document view throw
     /// NotSupportedException.
     /// </summary>
-    public class TerminalTreeNodeViewPresenter : TreeNodeViewPresenter<ITerminalTreeNodeView>, ITerminalTreeNodeViewPresenter
+    public class TerminalTreeNodeViewPresenter : ReadOnlyTreeNodeViewPresenter<ITerminalTreeNodeView>, ITerminalTreeNodeViewPresenter
     {
         private const string TERMINAL_IMAGE_KEY = "Terminal";
 
@@ -81,41 +81,6 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
             TerminalCommunication.ReadEvents(Services, View.ParentTreeView, new[] { GetTerminal() });
         }
 
-        public override AddViewDialogResult ShowModalAddingView()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override EditViewDialogResult ShowModalEditingView()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override AcceptQueryMessageDialogResult ShowModalAcceptDeletingMessage()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override DeleteSelectedRowDataFromDatasourceResult DeleteNodeDataFromDatasource()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override DeleteSelectedRowDataFromDatasourceWithoutHandlingConcurrencyResult DeleteNodeDataFromDatasourceWithoutHandlingConcurrency()
-        {
-            throw new NotSupportedException();
-        }
-
-        public override void ShowDocumentView()
-        {
-            throw new NotSupportedException();
-        }
-
-        protected override ITreeNodeViewState CreateTreeNodeViewIdleState()
-        {
-            return new TreeNodeViewIdleState(this, this, this);
-        }
-
         public new ITerminalTreeNodeView View
         {
             get { return (ITerminalTreeNodeView)base.View; }
@@ -125,12 +90,6 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
         public override short SystemObjectCode
         {
             get { return 1033; }
-        }
-
-        public TreeNodeData GetNodeData()
-        {
-            ((IBaseTreeNodeViewState)CurrentState).UpdateViewFromDatasource();
-            return NodeData;
         }
     }
 }
