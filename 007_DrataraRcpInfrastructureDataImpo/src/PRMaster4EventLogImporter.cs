@@ -8,10 +8,10 @@ using RACSControllersSDK;
 namespace Dratara.Rcp.Infrastructure.Data.Import.PRMaster
 {
     /// <summary>
-    /// Reads the events text file (the one whose text starts with "RCP Master"). Lines holding
-    /// "Subsystem=" are header lines and are skipped; every other line is one event as RACSEvent
-    /// parses it, e.g. "T=15-03-12 08:30:05; R=K01; U=12; E=1; A=16". A line that does not parse
-    /// throws and ends the read.
+    /// Reads the events text file (the one whose text starts with "RCP Master"). Blank lines and
+    /// lines holding "Subsystem=" (header lines) are skipped; every other line is one event as
+    /// RACSEvent parses it, e.g. "T=15-03-12 08:30:05; R=K01; U=12; E=1; A=16". A line that does
+    /// not parse throws and ends the read.
     /// </summary>
     public class PRMaster4EventLogImporter : IEventLogEntryImporter
     {
@@ -26,7 +26,7 @@ namespace Dratara.Rcp.Infrastructure.Data.Import.PRMaster
             var eventLog = new List<EventLogEntryData>();
             foreach (var line in File.ReadAllLines(FilePath, Encoding.Default))
             {
-                if (line.Contains("Subsystem="))
+                if (string.IsNullOrWhiteSpace(line) || line.Contains("Subsystem="))
                     continue;
 
                 var racsEvent = new RACSEvent(line);

@@ -3,9 +3,10 @@
  * the SDK's calls only (rud.cs, UsbReader.cs). There is no USB here: the attached readers are the
  * text file named by the environment variable DRATARARUD3_STATE, read on every call, one reader a
  * line: "device=<serial>;<description>;<port>;<card held to it, or nothing>", e.g.
- * "device=RUD3000000012345;RUD-3 reader;USB-HID;00000012AB". An open reader answers the frames
- * the SDK writes (Epso.cs: STX, two hex digits of address, a command letter, ETX); to "R" it
- * answers "R" and the card held.
+ * "device=RUD3000000012345;RUD-3 reader;USB-HID;00000012AB"; the line "version=<text>" is the
+ * library's version. An open reader answers the frames the SDK writes (Epso.cs: STX, two hex digits
+ * of address, a command letter, ETX); to "R" it answers "R" and the card held. Closing it frees the
+ * handle, so reads after that fail.
  * Built by stubs/NativeStandIns.targets as libDrataraRud3.so, the name Mono resolves
  * "DrataraRud3.dll" to.
  */
@@ -13,7 +14,7 @@
 #include <stdlib.h>
 #include <string.h>
 
-enum { RUD3_OK = 0, RUD3_ERROR = 1, RUD3_DEVICE_NOT_FOUND = 2, RUD3_INVALID_BUFFER_SIZE = 5, RUD3_READ_ERROR = 12 };
+enum { RUD3_OK = 0, RUD3_ERROR = 1, RUD3_DEVICE_NOT_FOUND = 2, RUD3_INVALID_BUFFER_SIZE = 5, RUD3_DEVICE_CANNOT_CLOSE = 10, RUD3_READ_ERROR = 12 };
 
 #define FIELD 128
 
@@ -54,6 +55,27 @@ static int find_device(const char *serial, struct device *d)
         if (read_devices(i, d) && strcmp(d->serial, serial) == 0)
             return (int)i;
     return -1;
+}
+
+/* Writes the state's "version=" text into Version (Length characters with the terminating zero). */
+unsigned int rud3LibVer(char *Version, int Length)
+{
+    char line[4 * FIELD];
+    const char *path = getenv("DRATARARUD3_STATE");
+    unsigned int result = RUD3_ERROR;
+    FILE *f;
+    if (path == NULL || (f = fopen(path, "r")) == NULL)
+        return RUD3_ERROR;
+    while (result == RUD3_ERROR && fgets(line, sizeof line, f)) {
+        line[strcspn(line, "\r\n")] = 0;
+        if (strncmp(line, "version=", 8) != 0)
+            continue;
+        result = strlen(line + 8) < (size_t)Length ? RUD3_OK : RUD3_INVALID_BUFFER_SIZE;
+        if (result == RUD3_OK)
+            strcpy(Version, line + 8);
+    }
+    fclose(f);
+    return result;
 }
 
 unsigned int rud3GetDeviceCount(unsigned int *DeviceCount, unsigned short DeviceType)
@@ -99,6 +121,15 @@ unsigned int rud3Open(struct handle **RudHandle, const char *SerialNumber)
         return RUD3_DEVICE_NOT_FOUND;
     *RudHandle = calloc(1, sizeof **RudHandle);
     snprintf((*RudHandle)->serial, FIELD, "%s", SerialNumber);
+    return RUD3_OK;
+}
+
+unsigned int rud3Close(struct handle **RudHandle)
+{
+    if (*RudHandle == NULL)
+        return RUD3_DEVICE_CANNOT_CLOSE;
+    free(*RudHandle);
+    *RudHandle = NULL;
     return RUD3_OK;
 }
 

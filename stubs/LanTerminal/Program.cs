@@ -1,3 +1,5 @@
+// Stand-in for a LAN terminal: the command that starts one (LanTerminal.cs) with the events of a
+// file and pushes each line typed on its standard input to it as an online event.
 using System;
 using System.IO;
 using System.Net;

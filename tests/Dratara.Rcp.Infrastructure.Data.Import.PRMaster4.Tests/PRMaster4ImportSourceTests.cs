@@ -106,7 +106,7 @@ namespace Dratara.Rcp.Infrastructure.Data.Import.PRMaster4.Tests
         }
 
         [Test]
-        public void GetEventLog_ReadsEventsFromTheTextFileSkippingTheHeader()
+        public void GetEventLog_ReadsEventsFromTheTextFileSkippingTheHeaderAndBlankLines()
         {
             var events = Source("events.txt").GetEventLog();
 

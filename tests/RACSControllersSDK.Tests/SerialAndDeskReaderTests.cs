@@ -109,8 +109,8 @@ namespace RACSControllersSDK.Tests
         [Test]
         public void ReadsACardFromAUsbDeskReader()
         {
-            Attach("DRATARARUD3_STATE", "device=RUD3000000012345;RUD-3 reader;USB-HID;00000012AB");
-            Attach("DRATARAHARDWAREKEYS_STATE", "key=RUD3000000012345:0A1B2C3D4E");
+            Attach("DRATARARUD3_STATE", "version=3.0 stand-in", "device=RUD3000000012345;RUD-3 reader;USB-HID;00000012AB");
+            Attach("DRATARAHARDWAREKEYS_STATE", "key=RUD3000000012345:0A1B2C3D4E", "key=RUD3000000067890:5F6A7B8C9D");
             bool rud2Error = false;
 
             SerialPortDescriptor reader = RACSChannel.RUD2Devices(ref rud2Error).Single();
@@ -119,6 +119,17 @@ namespace RACSControllersSDK.Tests
 
             var subsystem = new RACS4Subsystem(new Container());
             Assert.That(subsystem.Rud2ReadCard(reader, 10), Is.EqualTo("00000012AB"));
+            Assert.That(Rud2Proxy.rhkGetKeys(), Is.EqualTo(new[] { new byte[] { 0x0A, 0x1B, 0x2C, 0x3D, 0x4E }, new byte[] { 0x5F, 0x6A, 0x7B, 0x8C, 0x9D } }));
+
+            // UsbReader and RUD2Reader are internal to the SDK.
+            Type usbReader = typeof(RACS4Subsystem).Assembly.GetType("RACSControllersSDK.UsbReader");
+            Assert.That(usbReader.GetMethod("getLibraryVersion").Invoke(null, null), Is.EqualTo("3.0 stand-in"));
+            object rud2usb = Activator.CreateInstance(typeof(RACS4Subsystem).Assembly.GetType("RACSControllersSDK.RUD2Reader"));
+            Func<string, object[], object> call = (name, args) => rud2usb.GetType().GetMethod(name).Invoke(rud2usb, args);
+            Assert.That(call("connect", new object[] { "RUD3000000012345" }), Is.True);
+            Assert.That(call("readProxy", null), Is.EqualTo("00000012AB"));
+            Assert.That(call("disconnect", null), Is.True);
+            Assert.That(rud2usb.GetType().GetProperty("IsConnect").GetValue(rud2usb), Is.False);
         }
     }
 }
