@@ -205,7 +205,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
 
         /// <summary>
         /// Float overtimes: an overtime interval's begin (hour and minute) is an amount of counted
-        /// work, and the interval applies once the day's counted work passes its end. Of several
+        /// work, and the interval applies once the day's counted work reaches its end. Of several
         /// that apply with the same begin, the last one defined is kept. For each, the payable item
         /// whose running sum first passes the begin is split there; the part after it and the
         /// items that follow take the overtime's attendance type.
@@ -218,7 +218,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
 
             FillRunningSumResultsForPeriods();
             var workedTime = TaPeriodItems.Last().SumCalcTimePeriod;
-            var ovtimes = overtimes.Where(ov => workedTime > new TimeSpan(ov.EndInterval.Hour, ov.EndInterval.Minute, 0))
+            var ovtimes = overtimes.Where(ov => workedTime >= new TimeSpan(ov.EndInterval.Hour, ov.EndInterval.Minute, 0))
                 .OrderBy(ov => new TimeSpan(ov.BeginInterval.Hour, ov.BeginInterval.Minute, 0)).ToList();
             var idtoprocess = ovtimes.Count;
             for (var i = 0; i < idtoprocess; i++)

@@ -2259,7 +2259,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
 
             foreach (var day in WorkDaysEventsAssigneDictionary.Keys)
             {
-                if (day.ListStandardErrors.Any())
+                if (day.ListStandardErrors != null && day.ListStandardErrors.Any())
                 {
                     var reportItems = new List<TaError>();
 
@@ -2286,7 +2286,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             var tmp = new List<TaError>();
             foreach (var day in WorkDaysEventsAssigneDictionary.Keys)
             {
-                if (day.ListStandardErrors.Any())
+                if (day.ListStandardErrors != null && day.ListStandardErrors.Any())
                 {
                     var reportItems = new List<TaError>();
 

@@ -398,6 +398,38 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Calculation
             Assert.AreEqual(new TimeSpan(00, 00, 00), val);
 
         }
+        /// <summary>
+        /// The week of 7-13 Jan 2013 with this day's definition on Monday to Friday and Saturday
+        /// and Sunday off: an entry and exit each working day but Friday, which has an entry only.
+        /// The days off, with no events, count no missing entry or exit.
+        /// </summary>
+        [Test]
+        public void HerbertGerstner2013_01_07_2013_01_13IsMissingEntriesAndExitsOK()
+        {
+            SetupEmployee();
+            var day = _employee.Calendar.CalendarDays[0];
+            var entry = _events[2];
+            var exit = _events[3];
+            _employee.Calendar.CalendarDays.Clear();
+            _events.Clear();
+            for (var date = new DateTime(2013, 1, 7); date <= new DateTime(2013, 1, 13); date = date.AddDays(1))
+            {
+                var dayOff = date.DayOfWeek == DayOfWeek.Saturday || date.DayOfWeek == DayOfWeek.Sunday;
+                _employee.Calendar.CalendarDays.Add(new TaCalendarWorkDayDef(day) { WorkDayDate = date, WorkDayType = dayOff ? TaWorkDayType.DayOff : TaWorkDayType.WorkDay });
+                if (!dayOff)
+                    _events.Add(new TaEvent { EventID = _events.Count + 1, AnEmployee = _employee, EventController = entry.EventController, EventDate = date + entry.EventDate.TimeOfDay, TaType = entry.TaType });
+                if (!dayOff && date.DayOfWeek != DayOfWeek.Friday)
+                    _events.Add(new TaEvent { EventID = _events.Count + 1, AnEmployee = _employee, EventController = exit.EventController, EventDate = date + exit.EventDate.TimeOfDay, TaType = exit.TaType });
+            }
+            _fromDateTime = new DateTime(2013, 1, 7);
+            _toDateTime = new DateTime(2013, 1, 13);
+            SetupTest();
+
+            CalculationEngine.CalculateWorkResults(WorkPeriod);
+            var workHistory = CalculationEngine.WorkHistory();
+            Assert.AreEqual(0, workHistory.GetHowManyMissingEntries());
+            Assert.AreEqual(1, workHistory.GetHowManyMissingExits());
+        }
         [Test]
         public void HerbertGerstner2013_01_09_2013_01_09IsSunAndholidayOK()
         {

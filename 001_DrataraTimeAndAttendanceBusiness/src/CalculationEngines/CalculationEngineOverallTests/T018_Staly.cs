@@ -452,6 +452,27 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Calculation
             TimeSpan val = history.GetAttendanceSumCalcTimePeriod(@"N5");
             Assert.AreEqual(new TimeSpan(0, 0, 0), val);
         }
+        /// <summary>
+        /// Float overtimes N1 08:00-10:00 and N2 10:00-10:00 with exactly 10:00 of counted work
+        /// (06:51 to 16:51): N1 is taken once the work reaches its end, and N2 gets nothing.
+        /// </summary>
+        [Test]
+        public void HerbertGerstner2013_01_02_2013_01_02IsFloatOvertimeEndingAtWorkTimeOK()
+        {
+            SetupEmployee();
+            var overtimes = _employee.Calendar.CalendarDays[0].Overtimes;
+            overtimes[1].EndInterval = new DateTime(2013, 1, 2, 10, 0, 0);
+            overtimes[0] = new TaAttendanceInterval { AttType = TaIntervalType.TaOvertime, BeginInterval = overtimes[1].EndInterval, EndInterval = overtimes[1].EndInterval, AttendanceType = _attendancetypes.Find(a => a.Code == @"N2"), Trim = false };
+            _events[4].EventDate = new DateTime(2013, 1, 2, 16, 51, 0);
+            SetupTest();
+            CalculationEngine.CalculateWorkResults(WorkPeriod);
+            TaWorkHistory history = CalculationEngine.WorkHistory();
+            Assert.AreEqual(new TimeSpan(10, 0, 0), history.GetCalcTimePeriod());
+            Assert.AreEqual(new TimeSpan(8, 0, 0), history.GetAttendanceSumCalcTimePeriod(@"PR"));
+            Assert.AreEqual(new TimeSpan(2, 0, 0), history.GetAttendanceSumCalcTimePeriod(@"N1"));
+            Assert.AreEqual(TimeSpan.Zero, history.GetAttendanceSumCalcTimePeriod(@"N2"));
+        }
+
         [Test]
         public void HerbertGerstner2013_01_02_2013_01_02IsSunAndholidayOK()
         {
