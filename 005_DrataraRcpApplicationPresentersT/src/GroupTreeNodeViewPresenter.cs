@@ -507,8 +507,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
           list.Reverse();
           foreach (int j in list)
           {
-            // Collapse and Expand act on this presenter's own node, not on the node that was just
-            // focused. The focus change only decides which tree node is selected afterwards.
+            // The focus change makes the group's node the one Collapse and Expand act on.
             View.ParentTreeView.ChangeFocusedNodeToSpecified(typeof(Group), j);
             Collapse();
             Expand();

@@ -14,7 +14,7 @@ namespace Dratara.Rcp.Application.Views.TreeView
 {
     /// <summary>
     /// The configuration tree control. Each node keeps its TreeNodeData in Tag; the node view of
-    /// its ViewType answers for it. Child nodes are read when a node is first expanded. A node's
+    /// its ViewType answers for it. Child nodes are read each time a node is expanded. A node's
     /// context menu offers its view's commands, the commands of its parent's view that act on a
     /// node of its kind (AssignCalendarToEmployee on an employee), and open list, add, edit and
     /// delete.
@@ -24,13 +24,15 @@ namespace Dratara.Rcp.Application.Views.TreeView
         private readonly IServiceProvider _services;
         private readonly Dictionary<TreeNodeData, TreeNode> _treeNodes = new Dictionary<TreeNodeData, TreeNode>();
         private TreeNodes _nodeViews;
+        // The node ExpandNode has just read, which BeforeExpand does not read again.
+        private TreeNode _readNode;
 
         public ConfigurationTreeView(IServiceProvider services)
         {
             _services = services;
             ImageList = new ImageList();
             HideSelection = false;
-            BeforeExpand += (sender, e) => LoadChildNodesOnce(e.Node);
+            BeforeExpand += (sender, e) => { if (e.Node != _readNode) LoadChildNodes(e.Node); };
             NodeMouseClick += OnNodeMouseClick;
             NodeMouseDoubleClick += (sender, e) => Run(e.Node, ViewOf(e.Node), view => view.ShowDocumentView(), false);
         }
@@ -85,14 +87,6 @@ namespace Dratara.Rcp.Application.Views.TreeView
             }
             _treeNodes[data] = node;
             return node;
-        }
-
-        private void LoadChildNodesOnce(TreeNode node)
-        {
-            if (node.Nodes.Count == 1 && node.Nodes[0].Tag == null)
-            {
-                LoadChildNodes(node);
-            }
         }
 
         private void LoadChildNodes(TreeNode node)
@@ -314,6 +308,7 @@ namespace Dratara.Rcp.Application.Views.TreeView
             if (node != null)
             {
                 SelectedNode = node;
+                ViewOf(node).CurrentNodeData = (TreeNodeData)node.Tag;
                 node.EnsureVisible();
             }
         }
@@ -321,7 +316,7 @@ namespace Dratara.Rcp.Application.Views.TreeView
         public void AddChildNodeAndSelectIt(TreeNodeData parentNode, TreeNodeData childNode)
         {
             var parent = _treeNodes[parentNode];
-            LoadChildNodesOnce(parent);
+            ExpandNode(parentNode);
             var child = parent.Nodes.Cast<TreeNode>().FirstOrDefault(x => x.Tag is TreeNodeData
                 && ((TreeNodeData)x.Tag).ViewType == childNode.ViewType && Equals(((TreeNodeData)x.Tag).Id, childNode.Id));
             if (child == null)
@@ -329,7 +324,6 @@ namespace Dratara.Rcp.Application.Views.TreeView
                 child = CreateTreeNode(childNode);
                 parent.Nodes.Add(child);
             }
-            parent.Expand();
             SelectedNode = child;
         }
 
@@ -359,7 +353,9 @@ namespace Dratara.Rcp.Application.Views.TreeView
         {
             var treeNode = _treeNodes[node];
             LoadChildNodes(treeNode);
+            _readNode = treeNode;
             treeNode.Expand();
+            _readNode = null;
         }
 
         #endregion

@@ -212,12 +212,21 @@ namespace Dratara.Rcp.Application.Presenters.TreeView.Tests
                 Employees.Update(employee);
                 return AssignViewDialogResult.Ok;
             });
+            GroupNode(1).Expand();
+            var allEmployees = Tree.Nodes[0].Nodes[1];
+            allEmployees.Expand();
 
             Click(GroupNode(2), "OnAssignEmployees");
+            Employees.Add(new Employee { FirstName = "Adam", LastName = "Mazur", GroupID = 2 });
+            allEmployees.Collapse();
+            allEmployees.Expand();
 
             Assert.That(GroupNode(2).Text, Is.EqualTo("Biuro (3)"));
             Assert.That(Captions(GroupNode(2)), Does.Contain("Kowalski Jan"));
             Assert.That(Employees.GetById(1).GroupID, Is.EqualTo(2));
+            Assert.That(GroupNode(1).Text, Is.EqualTo("Produkcja (2)"));
+            Assert.That(Captions(GroupNode(1)), Is.EqualTo(new[] { "Nowak Anna", "Wiśniewski Piotr" }));
+            Assert.That(Captions(allEmployees), Does.Contain("Mazur Adam"));
         }
 
         [Test]
