@@ -2066,7 +2066,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                 return "Present";
             }
 
-            if (theday.Key.ListStandardErrors.Count == 3)
+            if (theday.Key.ListStandardErrors?.Count == 3)
             {
                 if (theday.Key.WorkDayDef.WorkDayType == TaWorkDayType.AdditionalWorkDay)
                 {

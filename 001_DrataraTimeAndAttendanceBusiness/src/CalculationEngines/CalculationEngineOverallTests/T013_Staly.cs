@@ -401,7 +401,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Calculation
         /// <summary>
         /// The week of 7-13 Jan 2013 with this day's definition on Monday to Friday and Saturday
         /// and Sunday off: an entry and exit each working day but Friday, which has an entry only.
-        /// The days off, with no events, count no missing entry or exit.
+        /// The days off, with no events, count no missing entry or exit and have no registration.
         /// </summary>
         [Test]
         public void HerbertGerstner2013_01_07_2013_01_13IsMissingEntriesAndExitsOK()
@@ -429,6 +429,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Calculation
             var workHistory = CalculationEngine.WorkHistory();
             Assert.AreEqual(0, workHistory.GetHowManyMissingEntries());
             Assert.AreEqual(1, workHistory.GetHowManyMissingExits());
+            Assert.AreEqual("No Registration", workHistory.GetAbsenceNameForDate(new DateTime(2013, 1, 12)));
         }
         [Test]
         public void HerbertGerstner2013_01_09_2013_01_09IsSunAndholidayOK()
