@@ -50,11 +50,11 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
             // also takes this branch.
             if (gType.Name == "TaEvent")
             {
-                // The casts require all three arguments to be List<TaEvent> at runtime; an array
-                // or another enumerable of TaEvent throws InvalidCastException.
-                var tal1 = (List<TaEvent>)(object)l1;
-                var tal2 = (List<TaEvent>)(object)l2;
-                var tal3 = (List<TaEvent>)(object)sum;
+                // All three arguments are copied into lists of TaEvent, so arrays and other
+                // enumerables of TaEvent are accepted.
+                var tal1 = l1.Cast<TaEvent>().ToList();
+                var tal2 = l2.Cast<TaEvent>().ToList();
+                var tal3 = sum.Cast<TaEvent>().ToList();
 
                 // TaEvent identity here is EventID alone. Each lookup is a linear scan, so the
                 // cost grows with the square of the list sizes.
@@ -160,7 +160,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
                 {
                     // Nested dumpable objects embed their own DumpToCode output after "new" and
                     // the full property type name.
-                    result = string.Format("{0}{1}= new {2}, {3}{4}",
+                    result = string.Format("{0}{1}= new {2} {3},{4}",
                         result,
                         properties[i].Name,
                         properties[i].PropertyType,
@@ -169,12 +169,12 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
                 }
                 else if (values[i] != null && values[i].GetType().GetInterfaces().Any(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IList<>)))
                 {
-                    // For list properties, the generic property type name goes into the List<>
-                    // text as it stands.
+                    // For list properties, the element type of the list goes into the List<>
+                    // text.
                     result = string.Format("{0}{1}= new List<{2}>(), {3}",
                         result,
                         properties[i].Name,
-                        properties[i].PropertyType,
+                        values[i].GetType().GetInterfaces().First(x => x.IsGenericType && x.GetGenericTypeDefinition() == typeof(IList<>)).GetGenericArguments()[0],
                         Environment.NewLine);
 
 
@@ -190,7 +190,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
                             {
                                 // Each item is written as a separate Add statement next to the
                                 // initializer.
-                                result = string.Format("{0}{1}.Add(new {2} {3}{4}",
+                                result = string.Format("{0}{1}.Add(new {2} {3}),{4}",
                                 result,
                                 properties[i].Name,
                                 listItem.GetType(),
@@ -210,7 +210,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
                                     strValueEnd
                                     );
                             }
-                            else if (listItem is Numerics)
+                            else if (Numerics.IsNumericType(listItem))
                             {
                                 result = string.Format("{0}{1}.Add({2}),{3}",
                                     result,
@@ -277,7 +277,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
                         Environment.NewLine
                         );
                 }
-                else if (values[i] is Numerics)
+                else if (Numerics.IsNumericType(values[i]))
                 {
                     // Numbers use their default ToString, which follows the current culture.
                     result = string.Format("{0}{1}={2},{3}",
