@@ -241,8 +241,13 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
                 return EventId.CompareTo(other.EventId);
             }
 
-            // A null on either side makes the comparison false, so an item with a null StartDate
-            // sorts after items that have a date.
+            // An item with a null StartDate sorts after items that have a date.
+            if (!StartDate.HasValue)
+                return 1;
+
+            if (!other.StartDate.HasValue)
+                return -1;
+
             if ((StartDate < other.StartDate))
                 return -1;
 
