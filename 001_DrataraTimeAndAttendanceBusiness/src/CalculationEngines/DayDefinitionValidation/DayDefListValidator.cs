@@ -19,9 +19,9 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.DayDefiniti
     /// <returns>The method returns a list of workdays with modified day definitions, where there is no overlaping between the day definition begin and end time.</returns>
     public List<TaWorkDay> ValidateWorkDaysList(List<TaWorkDay> srclist)
    {
-     // A single work day has no neighbour to clip against. An empty list is not handled by this
-     // check and fails on Last() below.
-     if (srclist.Count == 1)
+     // A single work day has no neighbour to clip against. An empty list is returned as it is
+     // by this check as well.
+     if (srclist.Count <= 1)
      {
        return srclist;
      }
