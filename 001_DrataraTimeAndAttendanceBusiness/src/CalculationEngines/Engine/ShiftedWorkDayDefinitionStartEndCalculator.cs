@@ -111,7 +111,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Engine
         {
             for (byte i = 1; i <= 4; i++)
             {
-                if (GetStartShift(i) >= _firstEntry.EventDate && _firstEntry.EventDate <= GetEndShift(i))
+                if (GetStartDefinitionShift(i) <= _firstEntry.EventDate && _firstEntry.EventDate < GetStartDefinitionShift(i + 1))
                 {
                     return i;
                 }
