@@ -28,13 +28,12 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Engine
                 attendancePeriodItem.AttendancePeriod.TaEventType = null;
             }
 
-            // These branches write to AttendancePeriod even when AttendanceType was null and
-            // AttendancePeriod was not assigned above.
-            if (taInterval.AttType == TaIntervalType.TaOvertime)
+            // These branches write to AttendancePeriod only when it was assigned above.
+            if (taInterval.AttType == TaIntervalType.TaOvertime && attendancePeriodItem.AttendancePeriod != null)
             {
                 attendancePeriodItem.AttendancePeriod.AttendanceType = AdditionalsType.Overtime;
             }
-            else if (taInterval.AttType == TaIntervalType.TaAttendance)
+            else if (taInterval.AttType == TaIntervalType.TaAttendance && attendancePeriodItem.AttendancePeriod != null)
             {
                 attendancePeriodItem.AttendancePeriod.AttendanceType = AdditionalsType.Attendace;
             }
