@@ -255,13 +255,12 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.Engine
 
         private void CalculateGlobalSumForWorkDay(TaWorkDay workDay)
         {
-            // Adds up every per-type record of the day. Because each record carries the full norm,
-            // a day with norm 8h and two types gets a CalendarTimePeriod of 16h; a day with no
-            // items gets all zero sums.
-            workDay.DaySums = new TaSumResultRecord {AttendanceType = new TaAttendancePeriod {Name = "Global Day Sum"}}; // init
+            // Adds up every per-type record of the day. CalendarTimePeriod is the day's norm,
+            // taken once however many types the day has; a day with no items gets the norm and
+            // all other sums zero.
+            workDay.DaySums = new TaSumResultRecord {AttendanceType = new TaAttendancePeriod {Name = "Global Day Sum"}, CalendarTimePeriod = workDay.WorkDayDef.WorkHoursNorm}; // init
             foreach (var attendancesSum in workDay.AttendancesSums)
             {
-                workDay.DaySums.CalendarTimePeriod += attendancesSum.CalendarTimePeriod;
                 workDay.DaySums.CalcTimePeriod += attendancesSum.CalcTimePeriod;
                 workDay.DaySums.TimePeriod += attendancesSum.TimePeriod;
                 workDay.DaySums.Delays += attendancesSum.Delays;
