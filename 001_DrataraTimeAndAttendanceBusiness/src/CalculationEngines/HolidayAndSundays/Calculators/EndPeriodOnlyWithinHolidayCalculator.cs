@@ -87,7 +87,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.HolidayAndS
       }
       else
       {
-        timeSpan = EndPeriod - EndWork;
+        timeSpan = EndPeriod - (EndWork < StartHolidayOrSunday ? StartHolidayOrSunday : EndWork);
       }
       return(CalculateHolidayAndSundayPeriod() -timeSpan).TrimSeconds();
     }
