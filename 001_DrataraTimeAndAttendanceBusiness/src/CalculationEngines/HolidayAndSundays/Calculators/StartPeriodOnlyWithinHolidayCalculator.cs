@@ -55,6 +55,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.HolidayAndS
             TimeSpan? end_start = StartWork > StartPeriod?(StartWork - StartPeriod):TimeSpan.Zero; 
 
             var totalpartlytime = CalculateHolidayAndSundayPeriod() - (end_start);
+            if (totalpartlytime < TimeSpan.Zero)
+                totalpartlytime = TimeSpan.Zero;
 
             return totalpartlytime;
 
