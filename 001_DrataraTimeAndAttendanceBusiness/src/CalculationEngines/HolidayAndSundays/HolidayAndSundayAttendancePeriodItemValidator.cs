@@ -81,7 +81,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.HolidayAndS
                     isSunday = true;
 
                 else
-                    return false;
+                    isSunday = false;
 
             }
             else

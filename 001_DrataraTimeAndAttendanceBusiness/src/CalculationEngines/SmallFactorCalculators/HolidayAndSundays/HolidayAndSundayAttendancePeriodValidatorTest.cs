@@ -70,5 +70,14 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.SmallFactor
             setupWorkDaydefinitionToCheck(new DateTime(2014, 7, 1, 5, 0, 0));
             Assert.AreEqual(_sunValidator.IsHoliday(new DateTime(2014, 1, 1, 5, 0, 0)), true);
         }
+
+        [Test]
+        public void IsHoliday_04_05_2014_3_ReturnsTrue()
+        {
+            setupWorkDaydefinitionToCheck(new DateTime(2014, 7, 1, 5, 0, 0));
+            // Sunday 4 May 03:00 is before the 05:00 boundary, so it is still the tail of the
+            // holiday on Saturday 3 May.
+            Assert.AreEqual(_sunValidator.IsHoliday(new DateTime(2014, 5, 4, 3, 0, 0)), true);
+        }
     }
 }
