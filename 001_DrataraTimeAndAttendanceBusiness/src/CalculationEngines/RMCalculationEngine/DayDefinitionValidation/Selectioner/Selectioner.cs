@@ -96,13 +96,15 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.RMCalculati
                             }
                             else if (evt.EventDate >= obj.FirstEntry.EventDate)
                             {
-                                obj.LastEntry = evt;
+                                if (obj.LastEntry == null || evt.EventDate >= obj.LastEntry.EventDate)
+                                {
+                                    obj.LastEntry = evt;
+                                }
                             }
                             else
                             {
-                                // An event earlier than First becomes First, and the old First
-                                // becomes Last, even if a later Last was already set.
-                                obj.LastEntry = obj.FirstEntry;
+                                // An event earlier than First becomes First; the latest Last is kept.
+                                obj.LastEntry = obj.LastEntry ?? obj.FirstEntry;
                                 obj.FirstEntry = evt;
                             }
                         }
@@ -115,11 +117,14 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.RMCalculati
                             }
                             else if (evt.EventDate >= obj.FirstExit.EventDate)
                             {
-                                obj.LastExit = evt;
+                                if (obj.LastExit == null || evt.EventDate >= obj.LastExit.EventDate)
+                                {
+                                    obj.LastExit = evt;
+                                }
                             }
                             else
                             {
-                                obj.LastExit = obj.FirstExit;
+                                obj.LastExit = obj.LastExit ?? obj.FirstExit;
                                 obj.FirstExit = evt;
                             }
                         }
