@@ -193,11 +193,11 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.RawEventsAn
             TaEvent firstEventForADate = FindFirstEventForAdate(date);
             if (firstEventForADate == null) return null;
 
-            // Searches any first event of the next day, not only entries, then returns the last
+            // Searches the first event of any later day, not only entries, then returns the last
             // exit at or before it.
-            TaEvent firstEntryForTheNextDate = FindFirstEventForAdate(date.AddDays(1));
+            TaEvent firstEntryForTheNextDate = EventsList.FirstOrDefault(e => (!e.IsDeleted && e.EventDate.Date > date.Date));
 
-            // Without a next-day event, the search is bounded by the last event of the list,
+            // Without a later-day event, the search is bounded by the last event of the list,
             // deleted or not; this relies on EventsList being in time order.
             return firstEntryForTheNextDate != null ? FindPreviousExitEvent(firstEntryForTheNextDate) : FindPreviousExitEvent(EventsList.Last());
         }
