@@ -507,9 +507,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             }
 
             var j = TaPeriodItems.Count - 1;
-            // The loop stops at i > 0, so the item at index 0 is never removed even when it is
-            // flagged as rounded.
-            for (int i = j; i > 0; i--)
+            // The loop runs down to index 0, so every item flagged as rounded is removed.
+            for (int i = j; i >= 0; i--)
             {
                 var item = TaPeriodItems[i];
                 if (item.IsRounded.HasValue)
