@@ -63,8 +63,12 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                                     // A value above DateTime.MinValue means an early-exit
                                     // threshold is set. EarlierExits is filled only when the exit
                                     // comes before that threshold.
-                                    if (WorkDayDefinitionDescriptor.WorkDayDef.EarlierExitBeforeTime > DateTime.MinValue)
-                                        if (penultimateExit.StartDate < WorkDayDefinitionDescriptor.WorkDayDef.EarlierExitBeforeTime)
+                                    DateTime earlierExitBeforeTime = WorkDayDefinitionDescriptor.WorkDayDef.EarlierExitBeforeTime;
+                                    if (earlierExitBeforeTime > DateTime.MinValue &&
+                                        earlierExitBeforeTime < WorkDayDefinitionDescriptor.WorkDayDef.DayDefBegin)
+                                        earlierExitBeforeTime = earlierExitBeforeTime.AddDays(1);
+                                    if (earlierExitBeforeTime > DateTime.MinValue)
+                                        if (penultimateExit.StartDate < earlierExitBeforeTime)
                                         {
                                             penultimateExit.EarlierExits = erlierExitVal.Value.TotalSeconds < 0 ? new TimeSpan(0) : erlierExitVal;
                                             return;
@@ -110,11 +114,13 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                             else if (WorkDayDefinitionDescriptor.WorkDayDef.WorkingTimeType ==
                                 TaWorkingTimeType.Shifted)
                             {
-                                // Shifted schedule: this uses the same formula as Flexible, but
-                                // SumCalcTimePeriod is not checked against null or MinValue first.
-                                erlierExitVal =
-                                    SecondsTrimmer.TrimSeconds(WorkDayDefinitionDescriptor.WorkDayDef.WorkHoursNorm) -
-                                     SecondsTrimmer.TrimSeconds(penultimateExit.SumCalcTimePeriod);
+                                // Shifted schedule: this uses the same formula as Flexible, and
+                                // SumCalcTimePeriod is checked against null or MinValue first.
+                                erlierExitVal = null;
+                                if ((penultimateExit.SumCalcTimePeriod != null) && (penultimateExit.SumCalcTimePeriod != TimeSpan.MinValue))
+                                    erlierExitVal =
+                                        SecondsTrimmer.TrimSeconds(WorkDayDefinitionDescriptor.WorkDayDef.WorkHoursNorm) -
+                                         SecondsTrimmer.TrimSeconds(penultimateExit.SumCalcTimePeriod);
 
                                 if (penultimateExit.CalcTimePeriod == null)
                                     penultimateExit.CalcTimePeriod = new TimeSpan(0);
@@ -122,7 +128,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                                 if (penultimateExit.TimePeriod == null)
                                     penultimateExit.TimePeriod = new TimeSpan(0);
 
-                                penultimateExit.TimePeriod = erlierExitVal.Value.TotalSeconds < 0 ? new TimeSpan(0) : erlierExitVal;
+                                if (erlierExitVal != null)
+                                    penultimateExit.TimePeriod = erlierExitVal.Value.TotalSeconds < 0 ? new TimeSpan(0) : erlierExitVal;
                                 return;
                             }
                         }
