@@ -255,6 +255,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                     else
                     {
                         calculator.IsItemWithinFixedOvertime = withinfixedovertime;
+                        calculator.FixedOvertimeEndDate = fixedOvertimeEndDatetime;
                     }
                 }
             }
