@@ -297,7 +297,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             for (var i = 0; i <= TaPeriodItems.Count - 1; i++) {
                 if (!AttendancePeriodHelper.IsDutyExitWithClose(TaPeriodItems[i].AttendancePeriod)) continue;
                 if (TaPeriodItems[i].EndDate > DateTime.MinValue) {
-                    TaPeriodItems[i].EndDate = TaPeriodItems[i].EndDate;
+                    TaPeriodItems[i].EndDate = TaPeriodItems[i].EndDate - roundDown + roundUp;
                     // Seconds are trimmed from both ends before subtracting, and a negative span
                     // is clamped to zero. For example, 08:00:40 to 16:30:10 gives 8:30.
                     TaPeriodItems[i].TimePeriod = (
