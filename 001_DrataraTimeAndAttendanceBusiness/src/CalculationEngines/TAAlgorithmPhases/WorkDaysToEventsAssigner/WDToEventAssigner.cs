@@ -193,6 +193,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TAAlgorithm
                     // gives an end of 18:00.
                     wrkDay.WorkDayDef.DayDefEnd = tmpListEvents.Last().EventDate.AddMinutes(2);
                 }
+                lastDayWorkDayDefEnd = wrkDay.WorkDayDef.DayDefEnd;
             }
         }       
     }
