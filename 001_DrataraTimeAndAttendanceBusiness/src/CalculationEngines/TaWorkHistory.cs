@@ -536,9 +536,9 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
 
                     if (workDayDef == null)
                     {
-                        // Last choice is the first day whose range ended at or before the event,
+                        // Last choice is the last day whose range ended at or before the event,
                         // meaning the event comes after that day's end.
-                        workDayDef = _evassigner.WorkDaysList.FirstOrDefault(
+                        workDayDef = _evassigner.WorkDaysList.LastOrDefault(
                             tadef => (evt.EventDate >= (tadef.WorkDayDef.IsCorrected
                                                             ? tadef.WorkDayDef.DayDefBeginAfterCorrect
                                                             : tadef.WorkDayDef.DayDefBegin))
@@ -624,11 +624,11 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                                         // When the previous day's end and this day's begin fall on
                                         // the same date, the event goes to whichever boundary is
                                         // nearer. For example, with a previous end at 14:00, a
-                                        // begin at 22:00 and an event at 20:00, the gaps are -6h
-                                        // and 2h, so the previous day gets the event.
+                                        // begin at 22:00 and an event at 20:00, the gaps are 6h
+                                        // and 2h, so this day gets the event.
                                         if (beforeDayEnd.Date == beginTime.Date)
                                         {
-                                            if (timeSpanBefore < timeSpanNow)
+                                            if (timeSpanBefore.Duration() < timeSpanNow.Duration())
                                             {
                                                 beforeDef.EventsNotAssigned.Add(evt);
                                             }
@@ -1266,13 +1266,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                 workDay.DaySums.Overtime += asum.Overtime;
                 workDay.DaySums.NightHours += asum.NightHours;
                 workDay.DaySums.SunAndHolidaysToWorkTime += asum.SunAndHolidaysToWorkTime;
-                // A record's holiday total is added only once the running ToWorkTime sum is
-                // positive. For example, with records whose ToWorkTime values are 0, 2h and 0 in
-                // that order, only the second and third records' totals are added.
-                workDay.DaySums.SunAndHolidaysTotal +=
-                    workDay.DaySums.SunAndHolidaysToWorkTime > TimeSpan.Zero
-                        ? asum.SunAndHolidaysTotal
-                        : TimeSpan.Zero;
+                // Every record's holiday total is added.
+                workDay.DaySums.SunAndHolidaysTotal += asum.SunAndHolidaysTotal;
             }
         }
 
