@@ -36,10 +36,10 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TestGenerat
             {
                 //Tworzenie nazwy klasy 
                 String className = String.Format("{0}{1}_AcceptanceTest{2}{3}",
-                    WorkPeriod.Employee.FirstName.Replace(' ','_'),
-                    WorkPeriod.Employee.LastName.Replace(' ','_'),
-                    date.ToShortDateString().Replace('-','_').Replace('/','_'),
-                    date.ToShortTimeString().Replace(':','_'));
+                    WorkPeriod.Employee.FirstName.Replace(' ','_').Replace('-','_'),
+                    WorkPeriod.Employee.LastName.Replace(' ','_').Replace('-','_'),
+                    date.ToShortDateString().Replace('-','_').Replace('/','_').Replace('.','_'),
+                    date.ToShortTimeString().Replace(':','_').Replace(' ','_'));
 
                 
                 //Definicja nagłówka klasy
@@ -266,21 +266,21 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TestGenerat
             String src = "";
             if (WorkPeriod != null)
             {
-                // The prefix holds "public void " plus the first and last names with spaces turned
-                // to underscores. For "Anna Maria" and "Nowak" it gives "public void
+                // The prefix holds "public void " plus the first and last names with spaces and
+                // hyphens turned to underscores. For "Anna Maria" and "Nowak" it gives "public void
                 // Anna_MariaNowak".
                 String name = String.Format("public void {0}{1}",
-                    WorkPeriod.Employee.FirstName.Replace(' ', '_'),
-                    WorkPeriod.Employee.LastName.Replace(' ', '_'));
+                    WorkPeriod.Employee.FirstName.Replace(' ', '_').Replace('-', '_'),
+                    WorkPeriod.Employee.LastName.Replace(' ', '_').Replace('-', '_'));
 
                 //Czas zaliczony
                 src = "[Test]" + Environment.NewLine;
                 // Each test name is the prefix, the from-date, "_", the to-date and a suffix. The
-                // dates use the current culture's short date, with '-' and '/' turned into '_' so
+                // dates use the current culture's short date, with '-', '/' and '.' turned into '_' so
                 // the name stays a valid identifier.
                 src = src + "//CZAS PRACY - ZALICZONY" + Environment.NewLine + name +
-                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
-                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
+                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
+                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
                     "IsWorkTimeOK()" + Environment.NewLine +
                     "{" + Environment.NewLine +
                     "    SetupEmployee();" + Environment.NewLine +
@@ -296,8 +296,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TestGenerat
                 src = src +
                     "//CZAS PRACY - ŁĄCZNY" + Environment.NewLine +
                     "[Test]" + Environment.NewLine + name +
-                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
-                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
+                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
+                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
                     "IsTotalTimeOK()" + Environment.NewLine +
                     "{" + Environment.NewLine +
                     "    SetupEmployee();" + Environment.NewLine +
@@ -313,8 +313,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TestGenerat
                 src = src +
                     "//TYP OBECNOŚCI \"PRACA\"" + Environment.NewLine +
                     "[Test]" + Environment.NewLine + name +
-                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
-                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
+                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
+                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
                     "IsWorkTimeAttendanceOK()" + Environment.NewLine +
                     "{" + Environment.NewLine +
                     "    SetupEmployee();" + Environment.NewLine +
@@ -330,8 +330,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TestGenerat
                 src = src +
                     "//GODZINY NOCNE" + Environment.NewLine +
                     "[Test]" + Environment.NewLine + name +
-                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
-                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
+                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
+                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
                     "IsNightTimeOK()" + Environment.NewLine +
                     "{" + Environment.NewLine +
                     "    SetupEmployee();" + Environment.NewLine +
@@ -348,8 +348,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TestGenerat
                 src = src +
                     "//NADGODZINY" + Environment.NewLine +
                     "[Test]" + Environment.NewLine + name +
-                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
-                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
+                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
+                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
                     "IsOvertimeOK()" + Environment.NewLine +
                     "{" + Environment.NewLine +
                     "    SetupEmployee();" + Environment.NewLine +
@@ -371,8 +371,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TestGenerat
                     src = src +
                         "//NADGODZINY" + " N" + i.ToString() + Environment.NewLine +
                         "[Test]" + Environment.NewLine + name +
-                        WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
-                        "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
+                        WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
+                        "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
                         "IsOvertimeN" + i.ToString() + "OK()" + Environment.NewLine +
                         "{" + Environment.NewLine +
                         "    SetupEmployee();" + Environment.NewLine +
@@ -388,8 +388,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TestGenerat
                 src = src +
                     "//NIEDZIELE I ŚWIĘTA" + Environment.NewLine +
                     "[Test]" + Environment.NewLine + name +
-                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
-                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
+                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
+                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
                     "IsSunAndholidayOK()" + Environment.NewLine +
                     "{" + Environment.NewLine +
                     "    SetupEmployee();" + Environment.NewLine +
@@ -405,8 +405,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TestGenerat
                 src = src +
                     "//SPÓŹNIENIA" + Environment.NewLine +
                     "[Test]" + Environment.NewLine + name +
-                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
-                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
+                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
+                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
                     "IsDelaysOK()" + Environment.NewLine +
                     "{" + Environment.NewLine +
                     "    SetupEmployee();" + Environment.NewLine +
@@ -422,8 +422,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.TestGenerat
                 src = src +
                     "//WYJŚCIA WCZEŚNIEJSZE" + Environment.NewLine +
                     "[Test]" + Environment.NewLine + name +
-                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
-                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_') +
+                    WorkPeriod.FromDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
+                    "_" + WorkPeriod.ToDateTime.ToShortDateString().Replace('-', '_').Replace('/', '_').Replace('.', '_') +
                     "IsEarlierExitsOK()" + Environment.NewLine +
                     "{" + Environment.NewLine +
                     "    SetupEmployee();" + Environment.NewLine +
