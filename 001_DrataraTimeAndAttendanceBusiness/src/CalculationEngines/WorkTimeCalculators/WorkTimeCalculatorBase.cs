@@ -51,7 +51,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
             // applied a second time.
             if (ThisAttendancePeriod.AttendancePeriod.ToWorkTime == false)
             {
-                if (NextAttendancePeriod.IsRounded != null &&
+                if (NextAttendancePeriod != null && NextAttendancePeriod.IsRounded != null &&
                     PreviousAttendancePeriod != null &&
                     PreviousAttendancePeriod.AttendancePeriod.ToWorkTime == true)
                 {
@@ -243,7 +243,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
                                 if (ThisAttendancePeriod.EndDate < FixedOvertimeEndDate)
                                 {
                                     if (ThisAttendancePeriod.IntervalType != null
-                                        || ThisAttendancePeriod.IntervalType == TaIntervalType.TaOvertime)
+                                        && ThisAttendancePeriod.IntervalType == TaIntervalType.TaOvertime)
                                     {
                                         // Overtime counts in full only when followed by more
                                         // overtime. Otherwise it is zeroed, including TimePeriod.
