@@ -47,8 +47,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
                 }
 
                 // A final exit followed by a rounded period is treated as not final, so it is
-                // counted normally. This check reads NextAttendancePeriod without a null test.
-                if (_is_final_exit && (NextAttendancePeriod.IsRounded != null && NextAttendancePeriod.IsRounded == true))
+                // counted normally. Without a next period the exit stays final.
+                if (_is_final_exit && NextAttendancePeriod != null && (NextAttendancePeriod.IsRounded != null && NextAttendancePeriod.IsRounded == true))
                 {
                     _is_final_exit = false;
                 }
