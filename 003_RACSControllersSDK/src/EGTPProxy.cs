@@ -728,7 +728,6 @@ namespace RACSControllersSDK
 
         public static void StopOnlineMonitoring(int addr, int subsyst, string ipAddr, int ipPort)
         {
-            _isOnline = false;
             var egtp = _onlineEgtpList.FirstOrDefault(egtpOnList => egtpOnList.IpAddress.Equals(IPAddress.Parse(ipAddr)));
             if (egtp == null)
                 return;
@@ -751,6 +750,9 @@ namespace RACSControllersSDK
                     statusOfAsyncServer.PingTimer.Dispose();
                     statusOfAsyncServer.PingTimer = null;
                 }
+                statusOfAsyncServer.WaitingForPing = false;
+                RACSControllerCommStatuses.Remove(statusOfAsyncServer);
+                _onlineEgtpList.Remove(egtp);
             }
 
 

@@ -151,6 +151,49 @@ namespace RACSControllersSDK.Tests
         }
 
         [Test]
+        public void StoppingOneTerminalKeepsMonitoringTheOtherAndItCanBeMonitoredAgain()
+        {
+            int firstPort, secondPort;
+            LanTerminal first = StartTerminal("127.0.0.7", out firstPort);
+            LanTerminal second = StartTerminal("127.0.0.8", out secondPort);
+            RACS4Subsystem subsystem = LanSubsystem("127.0.0.7", firstPort);
+            var received = new BlockingCollection<RACSEvent>();
+            RACSEvent evt;
+            try
+            {
+                subsystem.EnableOnlineMonitoring();
+                subsystem.DoOnlineMonitoring(1, 6, "127.0.0.7", firstPort, received.Add, "RcpPoint 1");
+                subsystem.DoOnlineMonitoring(1, 7, "127.0.0.8", secondPort, received.Add, "RcpPoint 2");
+                Assert.That(received.TryTake(out evt, 5000) && received.TryTake(out evt, 5000), "both connected");
+                System.Threading.Thread.Sleep(1000); // for the terminals to take StartOnlineMonitoring
+
+                subsystem.StopOnlineMonitoring(1, 6, "127.0.0.7", firstPort);
+                second.Push("TYPE=1;ID=78;T=06-03-21 08:00:00;R=K01;C=15;D=1;A=3");
+
+                Assert.That(received.TryTake(out evt, 5000), "the other terminal's event delivered");
+                Assert.That(evt.SubsystemID, Is.EqualTo(7));
+                Assert.That(evt.UserID, Is.EqualTo(15));
+
+                subsystem.DoOnlineMonitoring(1, 6, "127.0.0.7", firstPort, received.Add, "RcpPoint 1");
+                Assert.That(received.TryTake(out evt, 5000), "the stopped terminal monitored again");
+                Assert.That(evt.SubsystemID, Is.EqualTo(6));
+                Assert.That(evt.EventCode, Is.EqualTo(10));
+                System.Threading.Thread.Sleep(1000);
+                first.Push("TYPE=1;ID=79;T=06-03-21 08:01:00;R=K01;C=16;D=1;A=3");
+                Assert.That(received.TryTake(out evt, 5000), "its event delivered again");
+                Assert.That(evt.UserID, Is.EqualTo(16));
+            }
+            finally
+            {
+                subsystem.StopOnlineMonitoring(1, 6, "127.0.0.7", firstPort);
+                subsystem.StopOnlineMonitoring(1, 7, "127.0.0.8", secondPort);
+                subsystem.DisableOnlineMonitoring();
+                first.Stop();
+                second.Stop();
+            }
+        }
+
+        [Test]
         public void SendingToNoTerminalOrWithAWrongPasswordFails()
         {
             int port;
