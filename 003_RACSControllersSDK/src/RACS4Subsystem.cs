@@ -219,13 +219,14 @@ namespace RACSControllersSDK
             }
             else
             {
-                // Exceptions from the native serial send are swallowed, and 0 is then returned.
+                // Exceptions from the native serial send are caught, and -1 is then returned.
                 try
                 {
                     result = PR602LCDProxy.pr602SendConfig(controller, sendProgressCallback);
                 }
                 catch (Exception)
                 {
+                    result = -1;
                 }
             }
             threadID = Thread.CurrentThread.ManagedThreadId;
@@ -984,13 +985,19 @@ namespace RACSControllersSDK
                 PR602LCDProxy.pr602ReadCard(_activeController, out result);
                 if (result != null)
                 {
-                    // Stale readings are drained first: the reader is polled until it reports the
-                    // all-F "no card" value.
-                    while (result.Substring(0, 10) != "FFFFFFFFFF")
+                    // Stale readings are drained first: the reader is polled once a second until it
+                    // reports the all-F "no card" value or toutSec polls pass.
+                    while (result.Length >= 10 && result.Substring(0, 10) != "FFFFFFFFFF" && a < waitMax)
+                    {
                         PR602LCDProxy.pr602ReadCard(_activeController, out result);
+                        Thread.Sleep(1000);
+                        a++;
+                        if (result == null)
+                            result = string.Empty;
+                    }
                 }
-                // The method then waits up to toutSec one-second polls for a real card. Any
-                // exception ends the wait and returns whatever was read last.
+                // The method then waits for a real card within the rest of the toutSec one-second
+                // polls. Any exception ends the wait and returns whatever was read last.
                 while ((result == string.Empty || result.Substring(0, 4) == "FFFF") && a < waitMax)
                 {
                     PR602LCDProxy.pr602ReadCard(_activeController, out result);
