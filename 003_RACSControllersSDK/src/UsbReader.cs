@@ -19,8 +19,8 @@ class UsbReader
     private static uint readTimeOut = 1000;
     private static uint writeTimeOut = 100;
     //----------------------- Reader's variables -------------------
-    private static bool Connect = false;
-    private static IntPtr Handle = new IntPtr();
+    private bool Connect = false;
+    private IntPtr Handle = new IntPtr();
 
     static private uint returnLibrary = 0;
     public UsbReader()
@@ -57,7 +57,7 @@ class UsbReader
         {
             // A non-OK code is shown by message() in the finally block, which then clears it back
             // to RUD3_OK.
-            returnLibrary = rud.rud3LibVer(libraryVersion, libraryVersion.MaxCapacity);
+            returnLibrary = rud.rud3LibVer(libraryVersion, libraryVersion.Capacity);
             if (returnLibrary != rud.RUD3_OK)
             {
                 return string.Empty;

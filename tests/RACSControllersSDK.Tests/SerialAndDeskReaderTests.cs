@@ -127,7 +127,8 @@ namespace RACSControllersSDK.Tests
             object rud2usb = Activator.CreateInstance(typeof(RACS4Subsystem).Assembly.GetType("RACSControllersSDK.RUD2Reader"));
             Func<string, object[], object> call = (name, args) => rud2usb.GetType().GetMethod(name).Invoke(rud2usb, args);
             Assert.That(call("connect", new object[] { "RUD3000000012345" }), Is.True);
-            Assert.That(call("readProxy", null), Is.EqualTo("00000012AB"));
+            Activator.CreateInstance(rud2usb.GetType());
+            Assert.That(call("readProxy", null), Is.EqualTo("00000012AB"), "another reader made meanwhile leaves this one connected");
             Assert.That(call("disconnect", null), Is.True);
             Assert.That(rud2usb.GetType().GetProperty("IsConnect").GetValue(rud2usb), Is.False);
         }
