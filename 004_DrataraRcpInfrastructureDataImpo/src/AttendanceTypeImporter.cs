@@ -205,10 +205,9 @@ namespace Dratara.Rcp.Infrastructure.Data.Import.RcpMaster2
 
                             var toworktime = Boolean.Parse(reader["ToWorkTime"].ToString());
 
-                            // The && binds only the OT1 test. The OT2 to OT5 tests ignore
-                            // periodType.
-                            if ((periodType == TaAttendancePeriodType.Range && predefinedcode == "OT1") || predefinedcode == "OT2" ||
-                                predefinedcode == "OT3" || predefinedcode == "OT4" || predefinedcode == "OT5")
+                            // The periodType test applies to every code from OT1 to OT5.
+                            if (periodType == TaAttendancePeriodType.Range && (predefinedcode == "OT1" || predefinedcode == "OT2" ||
+                                predefinedcode == "OT3" || predefinedcode == "OT4" || predefinedcode == "OT5"))
                             {
 
                                 var eventTypeName = GetEventTypeName(short.Parse(reader["BeginEventTypeID"].ToString()));

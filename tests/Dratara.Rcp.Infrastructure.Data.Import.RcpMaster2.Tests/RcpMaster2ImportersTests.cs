@@ -167,6 +167,25 @@ namespace Dratara.Rcp.Infrastructure.Data.Import.RcpMaster2.Tests
         }
 
         [Test]
+        public void AttendanceTypeImporter_DayTypeWithAnOvertimeCodeIsNoOvertimeType()
+        {
+            var databaseFile = BuildDatabase("rcpmaster2-day-overtime-code.db");
+            using (var connection = new SqliteConnection("Data Source=" + databaseFile))
+            using (var command = connection.CreateCommand())
+            {
+                connection.Open();
+                command.CommandText = "UPDATE AttendanceTypes SET PredefinedCode = @predefinedCode WHERE Code = @code";
+                command.Parameters.AddWithValue("@predefinedCode", "OT2");
+                command.Parameters.AddWithValue("@code", "CH");
+                command.ExecuteNonQuery();
+            }
+
+            var overtimeTypes = Importer<AttendanceTypeImporter>(databaseFile).GetOvertimeAttendanceTypes();
+
+            Assert.AreEqual("N50|Overtime 50%|Exit", overtimeTypes.Select(t => t.Code + "|" + t.Name + "|" + t.StartEventTypeName).Single());
+        }
+
+        [Test]
         public void AttendanceTypeImporter_AbsenceTypesAreTheDayTypes()
         {
             var absenceTypes = Importer<AttendanceTypeImporter>(_databaseFile).GetAbsenceAttendanceTypes();
