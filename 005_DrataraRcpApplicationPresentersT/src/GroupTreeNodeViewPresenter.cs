@@ -730,12 +730,11 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
 
         var list = new List<int>();
         // _lastUpdatedGroup is read here, and a null value throws into the catch. The first id is
-        // added twice, before the loop and again on its first pass.
+        // added twice, before the check and again inside it.
         Group selectedGroup = groupService.GetById(_lastUpdatedGroup.ID);
         list.Add(selectedGroup.ID);
-        // The loop ends only when GetById returns null for the id it just read. Since it re-reads
-        // the same id each time, any group that still exists keeps the loop going.
-        while (selectedGroup != null)
+        // The same id is re-read once; a group that still exists is added a second time.
+        if (selectedGroup != null)
         {
           list.Add(selectedGroup.ID);
           selectedGroup = groupService.GetById(selectedGroup.ID);
