@@ -1240,8 +1240,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
         }
 
         /// <summary>
-        /// Replaces DaySums with the total of the day's AttendancesSums. It must run after those
-        /// sums are rebuilt.
+        /// Replaces DaySums with the total of the day's AttendancesSums; CalendarTimePeriod is the
+        /// day's norm, taken once. It must run after those sums are rebuilt.
         /// </summary>
         private void CalculateGlobalSumForWorkday(TaWorkDay workDay)
         {
@@ -1253,12 +1253,12 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                     AttendanceType = new TaAttendancePeriod()
                     {
                         Name = "Global Day Sum"
-                    }
+                    },
+                    CalendarTimePeriod = workDay.WorkDayDef.WorkHoursNorm
                 };
 
             foreach (var asum in workDay.AttendancesSums)
             {
-                workDay.DaySums.CalendarTimePeriod += asum.CalendarTimePeriod;
                 workDay.DaySums.CalcTimePeriod += asum.CalcTimePeriod;
                 workDay.DaySums.TimePeriod += asum.TimePeriod;
                 workDay.DaySums.Delays += asum.Delays;
