@@ -327,6 +327,7 @@ namespace RACSControllersSDK
                 {
                     Thread.Sleep(sleepTime);
                     answer = rud2usb.readProxy();
+                    rud2usb.disconnect();
                 }
                 threadId = Thread.CurrentThread.ManagedThreadId;
                 return answer;
