@@ -170,14 +170,14 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
 
       // Convert.ToInt32 runs again for each comparison. Every branch compares the same parsed
       // value against a single enum member.
-      if (Convert.ToInt32(workMode.Value).Equals((int)RcpMasterWorkModeTypes.Расчет))
-        return RcpMasterWorkModeTypes.Расчет;
-      else if (Convert.ToInt32(workMode.Value).Equals((int)RcpMasterWorkModeTypes.Маршрутизатор))
-        return RcpMasterWorkModeTypes.Маршрутизатор;
-      else if (Convert.ToInt32(workMode.Value).Equals((int)RcpMasterWorkModeTypes.Расчет_и_маршрутизатор))
-        return RcpMasterWorkModeTypes.Расчет_и_маршрутизатор;
-      else if (Convert.ToInt32(workMode.Value).Equals((int)RcpMasterWorkModeTypes.Индексация))
-        return RcpMasterWorkModeTypes.Индексация;
+      if (Convert.ToInt32(workMode.Value).Equals((int)RcpMasterWorkModeTypes.rcpmwmStandardInput))
+        return RcpMasterWorkModeTypes.rcpmwmStandardInput;
+      else if (Convert.ToInt32(workMode.Value).Equals((int)RcpMasterWorkModeTypes.rcpmwmStandardInputWithEmployeeControl))
+        return RcpMasterWorkModeTypes.rcpmwmStandardInputWithEmployeeControl;
+      else if (Convert.ToInt32(workMode.Value).Equals((int)RcpMasterWorkModeTypes.rcpmwmMaster))
+        return RcpMasterWorkModeTypes.rcpmwmMaster;
+      else if (Convert.ToInt32(workMode.Value).Equals((int)RcpMasterWorkModeTypes.rcpmwmMasterWithEmployeeControl))
+        return RcpMasterWorkModeTypes.rcpmwmMasterWithEmployeeControl;
       else
         return RcpMasterWorkModeTypes.Undefined;
     }
@@ -202,10 +202,10 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
         var list = new List<Group>(groupService.GetAllAssignedToSpecifiedOperatorWithAdditionals(CurrentOperator.ID));
         RcpMasterWorkModeTypes workmode = this.GetWorkMode();
 
-        // In the Маршрутизатор work mode the operator's groups are matched by the group's RacsID;
-        // in every other mode, including Undefined, they are matched by its own ID. If no group
-        // matches, the count shown is 0.
-        Group resource = list.FirstOrDefault(x => x.ID.Equals(workmode == RcpMasterWorkModeTypes.Маршрутизатор
+        // In the rcpmwmStandardInputWithEmployeeControl work mode the operator's groups are matched
+        // by the group's RacsID; in every other mode, including Undefined, they are matched by its
+        // own ID. If no group matches, the count shown is 0.
+        Group resource = list.FirstOrDefault(x => x.ID.Equals(workmode == RcpMasterWorkModeTypes.rcpmwmStandardInputWithEmployeeControl
                                                                 ? groupWithoutEntities.RacsID
                                                                 : groupWithoutEntities.ID));
 
