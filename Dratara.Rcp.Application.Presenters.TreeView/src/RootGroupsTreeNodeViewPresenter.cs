@@ -282,7 +282,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
                             "{0} ({1})".FormatWith(
                                 TreeViewCommonElemetnsLocalization.AllEmployeesGroupTreeNodeCaption, employeesCount),
                         ChildNodesCount = employeesCount,
-                        Id = (object)0,
+                        Id = 0,
                         ImageKey = GROUP_IMAGE_KEY,
                         ViewType = typeof(IAllEmployeesGroupTreeNodeView)
                     };
@@ -299,7 +299,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView
                         Caption =
                             "{0} ({1})".FormatWith("Pracownicy nieaktywni", deletedEmployeesCount),
                         ChildNodesCount = deletedEmployeesCount,
-                        Id = (object)0,
+                        Id = 0,
                         ImageKey = GROUP_IMAGE_KEY,
                         ViewType = typeof(IDeletedEmployeesGroupTreeNodeView)
                     };

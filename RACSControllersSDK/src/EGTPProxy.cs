@@ -280,7 +280,7 @@ namespace RACSControllersSDK
             {
                 
                 if (clb != null)
-                    clb((int)50);
+                    clb(50);
                 bool passed = false;
                 egtp.DataReceived += delegate(object sender, EventArgs args)
                 {
@@ -305,7 +305,7 @@ namespace RACSControllersSDK
             }
 
             if (clb != null)
-                clb((int)100);
+                clb(100);
 
             egtp.Dispose();
             egtp.Disconnect();

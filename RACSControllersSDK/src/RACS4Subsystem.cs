@@ -1185,7 +1185,7 @@ namespace RACSControllersSDK
                 // polls of 250 ms. For 100 events: ttask=1.25, msmax=10, which is raised to 250,
                 // so incvalmsec=1 and it rises every poll.
                 tasks = 1.0F * numberOfEvts / 32000;
-                ttask = tasks * (int)400;
+                ttask = tasks * 400;
                 msmax = 10 * (int)ttask;
                 // The 250 floor keeps incvalmsec at least 1, so the modulo below never divides by
                 // zero.
