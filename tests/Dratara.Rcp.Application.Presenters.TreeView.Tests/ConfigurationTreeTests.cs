@@ -50,7 +50,7 @@ namespace Dratara.Rcp.Application.Presenters.TreeView.Tests
                 .SetAttributeValue("Value", workMode);
             data.Root.Elements("SystemParameter").First(x => (string)x.Attribute("Name") == "DELETED_EMPLOYEE_VISIBILITY_MODE")
                 .SetAttributeValue("Value", deletedEmployeeVisibility);
-            var file = Path.Combine(Path.GetTempPath(), "p005-tree-test.xml");
+            var file = Path.Combine(Path.GetTempPath(), "configuration-tree-test.xml");
             data.Save(file);
             _server = new ServerProxy(file);
             _form = new Form1(_server);
