@@ -6,7 +6,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.BusinessObjects
     public enum FlagCalc
     {
         /// <summary>
-        /// Set on every record made or marked by rounding; InsertEndRounding writes it as 32768.
+        /// Set on every record made or marked by rounding.
         /// </summary>
         Invalidate = 32768
     }

@@ -37,7 +37,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             }
             else
             {
-                return (tAEvent.TaType.EventCode == 0 || tAEvent.TaType.NonStandardInput);
+                return (tAEvent.TaType.EventCode == (int)TaEventHelper.EventCodeTypes.WE || tAEvent.TaType.NonStandardInput);
             }
         }
 
@@ -212,8 +212,8 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             {
                 // Exit codes are 16, 17 and 150, or a non-standard output type. This must match
                 // IsExit(TaEventType) below, which checks the same set.
-                return (tAEvent.TaType.EventCode == 16 || tAEvent.TaType.NonStandardOutput == true
-                        || tAEvent.TaType.EventCode == 150 || tAEvent.TaType.EventCode == 17);
+                return (tAEvent.TaType.EventCode == (int)TaEventHelper.EventCodeTypes.WY || tAEvent.TaType.NonStandardOutput == true
+                        || tAEvent.TaType.EventCode == (int)TaEventHelper.EventCodeTypes.WSZ || tAEvent.TaType.EventCode == (int)TaEventHelper.EventCodeTypes.WS);
             }
         }
 
@@ -230,10 +230,10 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             }
             else
             {
-                return (eventType.EventCode == 16
+                return (eventType.EventCode == (int)TaEventHelper.EventCodeTypes.WY
                         || eventType.NonStandardOutput == true
-                        || eventType.EventCode == 150
-                        || eventType.EventCode == 17);
+                        || eventType.EventCode == (int)TaEventHelper.EventCodeTypes.WSZ
+                        || eventType.EventCode == (int)TaEventHelper.EventCodeTypes.WS);
             }
         }
 
@@ -267,9 +267,9 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                 //PredefinedCode == CEX = NonStandardOutput (also present on this list)
 
                 return ( tAEvent.TaType.NonStandardOutput == true
-                        || tAEvent.TaType.EventCode == 16 
-                        || tAEvent.TaType.EventCode == 150
-                        || tAEvent.TaType.EventCode == 25);
+                        || tAEvent.TaType.EventCode == (int)TaEventHelper.EventCodeTypes.WY 
+                        || tAEvent.TaType.EventCode == (int)TaEventHelper.EventCodeTypes.WSZ
+                        || tAEvent.TaType.EventCode == (int)TaEventHelper.EventCodeTypes.ZW);
             }
         }
 
@@ -299,7 +299,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                                                                     );
             // Only code 150 counts here. A non-standard output type does not, even though
             // IsFinalExit accepts it.
-            return (tAEvent != null && tAEvent.TaType.EventCode == 150);
+            return (tAEvent != null && tAEvent.TaType.EventCode == (int)TaEventHelper.EventCodeTypes.WSZ);
         }
 
         /// <summary dateConverted="2012-07-24">
@@ -318,7 +318,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             TaEvent tAEvent = allWorkPeriodEventsList.FirstOrDefault(
                                                                      item => item.EventID == evtid
                                                                     );
-            return (tAEvent != null && tAEvent.TaType.EventCode == 150);
+            return (tAEvent != null && tAEvent.TaType.EventCode == (int)TaEventHelper.EventCodeTypes.WSZ);
         }
     }
 }

@@ -102,7 +102,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                                 // For a payable period whose begin event code is 25, the
                                 // calculated time is raised so that it is never below the
                                 // shortfall.
-                                if (penultimateExit.AttendancePeriod.BeginEventCode == 25 && AttendancePeriodHelper.IsPayable(penultimateExit.AttendancePeriod))
+                                if (penultimateExit.AttendancePeriod.BeginEventCode == (int)TaEventHelper.EventCodeTypes.ZW && AttendancePeriodHelper.IsPayable(penultimateExit.AttendancePeriod))
                                 {
                                     if (penultimateExit.TimePeriod > penultimateExit.CalcTimePeriod)
                                     {

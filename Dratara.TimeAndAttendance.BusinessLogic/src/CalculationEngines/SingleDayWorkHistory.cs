@@ -418,7 +418,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                         newItem.EventName = String.Empty;
                         newItem.ControllerName = String.Empty;
                         // Every synthesized rounding record carries this same flag value.
-                        newItem.Flags = 32768;
+                        newItem.Flags = (int)FlagCalc.Invalidate;
                     }
                     else if (date > lastItem.StartDate.Value) {
                         // A rounded time later than the exit lets the exit adopt the type of the
@@ -435,7 +435,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                         newItem.RoundType = (int)RmDrataraTaCalculationEngine.RoundType.EndDown;
                         newItem.EventName = String.Empty;
                         newItem.ControllerName = String.Empty;
-                        newItem.Flags = 32768;
+                        newItem.Flags = (int)FlagCalc.Invalidate;
                     }
                     else if (date == lastItem.StartDate.Value) {
 
@@ -443,7 +443,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                         newItem.RoundType = (int)RmDrataraTaCalculationEngine.RoundType.EqualToLast;
                         newItem.EventName = String.Empty;
                         newItem.ControllerName = String.Empty;
-                        newItem.Flags = 32768;
+                        newItem.Flags = (int)FlagCalc.Invalidate;
                     }
                     else {
                         newItem.IsRounded = false;
@@ -457,7 +457,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                 else {
                     // The exit itself is flagged and marked EqualToLast, and no extra record is
                     // added.
-                    lastItem.Flags = 32768;//no problem on end work rounding
+                    lastItem.Flags = (int)FlagCalc.Invalidate;//no problem on end work rounding
                     if (lastItem.StartDate != null) {
                         if (date == lastItem.StartDate.Value) {
                             lastItem.IsRounded = true;
@@ -476,7 +476,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
                     overtimeEnd.RoundType = (int)RmDrataraTaCalculationEngine.RoundType.EndDown;
                     overtimeEnd.EventName = String.Empty;
                     overtimeEnd.ControllerName = String.Empty;
-                    overtimeEnd.Flags = 32768;
+                    overtimeEnd.Flags = (int)FlagCalc.Invalidate;
                     if (overtimeEnd != null) {
                         TaPeriodItems.Add(overtimeEnd);
                     }
