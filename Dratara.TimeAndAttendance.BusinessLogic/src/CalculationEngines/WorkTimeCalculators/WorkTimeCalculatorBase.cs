@@ -164,7 +164,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
                     {
                         // A not-counted interval here keeps its own recorded end rather than the
                         // rounded exit.
-                        if (ThisAttendancePeriod.IntervalType != null && ((int)ThisAttendancePeriod.IntervalType == (int)TaIntervalType.TaBreak))
+                        if (ThisAttendancePeriod.IntervalType != null && (ThisAttendancePeriod.IntervalType == TaIntervalType.TaBreak))
                         {
                             ThisAttendancePeriod.EndCalculationDateTime = ThisAttendancePeriod.EndDate;
                             ThisAttendancePeriod.CalcTimePeriod = (SecondsTrimmer.TrimSeconds(ThisAttendancePeriod.EndDate) -
@@ -296,7 +296,7 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines.WorkTimeCal
                 // nothing.
                 if (IsItemWithinPaidBreak == false)
                 {
-                    if (ThisAttendancePeriod.IntervalType != null && (int)ThisAttendancePeriod.IntervalType == (int)TaIntervalType.TaBreak)
+                    if (ThisAttendancePeriod.IntervalType != null && ThisAttendancePeriod.IntervalType == TaIntervalType.TaBreak)
                     {
                         ThisAttendancePeriod.CalcTimePeriod = TimeSpan.Zero;
                         return;
