@@ -302,9 +302,10 @@ namespace Dratara.TimeAndAttendance.BusinessLogic.CalculationEngines
             catch (Exception ex)
             {
 
-                // Any failure is logged and swallowed. The caller gets no exception, and the
-                // dictionary and sums keep whatever state the steps reached before the failure.
+                // Any failure is logged and passed on, so the caller never reads the sums of a
+                // calculation that stopped part way as if they were complete.
                 _logger.Log(LogLevel.Error, ex.Message);
+                throw;
             }
             finally
             {
